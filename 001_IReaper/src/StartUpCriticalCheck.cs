@@ -6,7 +6,6 @@ using System.Net;
 using System.Windows.Forms;
 using IReaper.Net;
 using IReaper.Properties;
-using Core;
 
 
 namespace IReaper

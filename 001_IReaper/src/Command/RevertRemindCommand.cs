@@ -1,4 +1,3 @@
-using Core;
 using IReaper.CourseData;
 using System.Windows.Forms;
 using IReaper.Remind;
@@ -17,7 +16,7 @@ namespace IReaper.Command
         public override void CommandBody(object sender, params object[] paras)
         {
 
-            CourseCollection selectedCs = Core.CoreData[CoreDataType.CurrentSelectedCourses]
+            CourseCollection selectedCs = Core.CoreData[CoreDataType.SelectedCourses]
                     as CourseCollection;
 
             // Acts only when exactly one course is selected, so Count - 1 is always index 0.

@@ -52,7 +52,7 @@ namespace IReaper.CommonGui
             // 
             // courseToolStripMenuItemFileType
             // 
-            this.courseToolStripMenuItemFileType.DataType = IReaper.CoreDataType.WBS_COURSE;
+            this.courseToolStripMenuItemFileType.DataType = IReaper.CoreDataType.SelectedCourses;
             this.courseToolStripMenuItemFileType.Name = "courseToolStripMenuItemFileType";
             this.courseToolStripMenuItemFileType.OwnerItem = this.toolStripSBDownload;
             resources.ApplyResources(this.courseToolStripMenuItemFileType, "courseToolStripMenuItemFileType");
@@ -141,7 +141,7 @@ namespace IReaper.CommonGui
         }
         void CoreComponent_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == CoreDataType.WBS_COURSE.ToString())
+            if (e.PropertyName == CoreDataType.SelectedCourses.ToString())
             {
                 this.UpdateButtonStatue();
             }
@@ -149,7 +149,7 @@ namespace IReaper.CommonGui
         void UpdateButtonStatue()
         {
             bool brt=Properties.Settings.Default.RemindAllNewCourse;
-            ButtonStatuMonitor.DataType=CoreDataType.WBS_COURSE;
+            ButtonStatuMonitor.DataType=CoreDataType.SelectedCourses;
                        
            
             this.toolStripSBDownload.Enabled = ButtonStatuMonitor.CanDownload;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using IReaper.Command;
-using Core;
 using IReaper.RSS;
 using NewsComponents.Feed;
 

@@ -5,7 +5,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using System.Drawing;
 using IReaper.FileData;
 using IReaper.FileUtils;
-using IReaper.DownloadEngine;
 using System.Threading;
 using IReaper.BaseControl;
 using IReaper.Browser;

@@ -98,7 +98,7 @@ namespace IReaper.CourseData
             // 
             // courseToolStripMenuItemFileType
             // 
-            this.courseToolStripMenuItemFileType.DataType = IReaper.CoreDataType.Course;
+            this.courseToolStripMenuItemFileType.DataType = IReaper.CoreDataType.SelectedCourses;
             this.courseToolStripMenuItemFileType.Name = "courseToolStripMenuItemFileType";
             this.courseToolStripMenuItemFileType.OwnerItem = this.toolStripMenuItemExport;
             resources.ApplyResources(this.courseToolStripMenuItemFileType, "courseToolStripMenuItemFileType");
@@ -161,7 +161,7 @@ namespace IReaper.CourseData
         private void UpdateMenuItemStatue(object sender, CancelEventArgs e)
         {
             // DataType is set first, so every Can* flag read below is evaluated for course data.
-            ButtonStatuMonitor.DataType = CoreDataType.Course;
+            ButtonStatuMonitor.DataType = CoreDataType.SelectedCourses;
             toolStripMenuItemDownload.Enabled = ButtonStatuMonitor.CanDownload;
             toolStripMenuItemOpen.Enabled = ButtonStatuMonitor.CanOpen;
             toolStripMenuItemRemove.Enabled = ButtonStatuMonitor.CanRemove;

@@ -39,9 +39,9 @@ namespace IReaper.CourseData
 
         private void CoreData_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == CoreDataType.SelectedCourse.ToString())
+            if (e.PropertyName == CoreDataType.SelectedCourses.ToString())
             {
-                CourseCollection collection = Core.CoreData[CoreDataType.SelectedCourse] as CourseCollection;
+                CourseCollection collection = Core.CoreData[CoreDataType.SelectedCourses] as CourseCollection;
                 // A missing or empty selection keeps the previously shown course.
                 if (collection == null || collection.Count == 0) return;
                 currentCourse = collection[0];

@@ -15,7 +15,7 @@ namespace IReaper.CourseData
         void CoreData_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // A new full list makes any typed query stale, so it is cleared.
-            if (e.PropertyName ==  CoreDataType.AllCourses.ToString())
+            if (e.PropertyName ==  CoreDataType.Courses.ToString())
             {
                 txtBoxQuery.Clear();
             }
@@ -23,14 +23,14 @@ namespace IReaper.CourseData
 
         private void btnSearch_Click(object sender, EventArgs e)
         {
-            CourseCollection allCourse = (CourseCollection)Core.CoreData[CoreDataType.AllCourses];
+            CourseCollection allCourse = (CourseCollection)Core.CoreData[CoreDataType.Courses];
             string queryString = txtBoxQuery.Text;
             try
             {
                 CourseCollection targetCourse = CourseDataManager.Search(queryString, allCourse);
-                Core.CoreData[CoreDataType.FilterCourses] = targetCourse;
+                Core.CoreData[CoreDataType.FilteredCourses] = targetCourse;
             }
-            catch (Lucene.Net.QueryParsers.ParseException pe)
+            catch (Lucene.Net.QueryParsers.Classic.ParseException pe)
             {
                 MessageBox.Show(pe.Message, "Query string error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -45,7 +45,7 @@ namespace IReaper.CourseData
             {
                 // Reassigning the same list changes no data. Any effect comes from the CoreData
                 // setter, such as the AllCourses change that CoreData_PropertyChanged answers.
-                Core.CoreData[CoreDataType.AllCourses] = Core.CoreData[CoreDataType.AllCourses];
+                Core.CoreData[CoreDataType.Courses] = Core.CoreData[CoreDataType.Courses];
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Timers;
 using System.Threading;
-using Core;
 using IReaper.CourseData;
 using Microsoft.Win32;
 

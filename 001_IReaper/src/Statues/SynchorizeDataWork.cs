@@ -1,13 +1,9 @@
 using System.ComponentModel;
 using IReaper.Initializer;
 using IReaper.Statues;
-using IReaper.IEHtmlDom;
-using IReaper.IEHtmlParser;
 using IReaper.Properties;
-using IReaper.Configer;
 using IReaper.FileData;
 using IReaper.CourseData;
-using IReaper.DownloadEngine;
 using IReaper.PathManager;
 
 namespace IReaper.Statues

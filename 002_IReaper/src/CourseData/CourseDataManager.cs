@@ -4,7 +4,7 @@ using IReaper.CourseData;
 using IReaper.FileData;
 using System.IO;
 using Lucene.Net.Index;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
 using Lucene.Net.Documents;
 using Lucene.Net.Analysis;
@@ -13,7 +13,7 @@ using Lucene.Net.Store;
 using IReaper.Properties;
 using Lucene.Net.Util;
 using Lucene.Net.Search.Spans;
-using Lucene.Net.Analysis.CJK;
+using Lucene.Net.Analysis.Cjk;
 
 namespace IReaper.CourseData
 {
@@ -83,10 +83,10 @@ namespace IReaper.CourseData
             Core.CoreData[CoreDataType.CoursesOverlayCreated] = true;
 
             SimpleFSDirectory directory = new SimpleFSDirectory(new DirectoryInfo(AbstractInitTask.AppDataFolder));
-            searcher = new IndexSearcher(directory, true);
-            parser = new QueryParser(Lucene.Net.Util.Version.LUCENE_CURRENT, "", new CJKAnalyzer());
+            searcher = new IndexSearcher(DirectoryReader.Open(directory));
+            parser = new QueryParser(LuceneVersion.LUCENE_48, "", new CJKAnalyzer(LuceneVersion.LUCENE_48));
             // AND makes every query term required.
-            parser.SetDefaultOperator(QueryParser.Operator.AND);
+            parser.DefaultOperator = Operator.AND;
         }
 
         /// <summary>
@@ -106,9 +106,9 @@ namespace IReaper.CourseData
             Array.Sort<int>(baseIDs);
             Query q = parser.Parse(query);
             TopScoreDocCollector collector =
-             TopScoreDocCollector.create(CourseDataManager.AllCourses.Count, false);
+             TopScoreDocCollector.Create(CourseDataManager.AllCourses.Count, false);
             searcher.Search(q, collector);
-            ScoreDoc[] hits = collector.TopDocs().scoreDocs;
+            ScoreDoc[] hits = collector.GetTopDocs().ScoreDocs;
             Array.Sort(hits, (left, right) =>
             {
                 if (left == null && right == null)
@@ -124,13 +124,13 @@ namespace IReaper.CourseData
                     return 1;
                 }
                 else
-                    return left.doc - right.doc;
+                    return left.Doc - right.Doc;
             });
 
             List<Int32> result = new List<int>();
             for (int j = 0; j < hits.Length; j++)
             {
-                String id = searcher.Doc(hits[j].doc).GetField("id").StringValue();
+                String id = searcher.Doc(hits[j].Doc).GetField("id").GetStringValue();
                 if (String.IsNullOrEmpty(id))
                     continue;
                 Int32 v = Int32.Parse(id);

@@ -32,6 +32,7 @@ namespace IReaper.FileData
             updateBuf = (CourseFileDataStorage*)(void*)Marshal.AllocHGlobal(sizeof(CourseFileDataStorage));
 
             uncompleted = new RunningCourseFileDataCollection(true);
+            Core.CoreData[CoreDataType.DownloadFiles] = uncompleted;
 
             storageRecycleQueue = new Queue<Int64>();
 

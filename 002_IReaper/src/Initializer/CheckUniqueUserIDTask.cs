@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using IReaper.Utils;
 
 using IReaper.Properties;
 

@@ -29,6 +29,10 @@ namespace IReaper.PathManager
         /// <summary>
         ///  按月存储
         /// </summary>
-        Month = 0x10
+        Month = 0x10,
+        /// <summary>
+        /// 按分类目录：系列与技术
+        /// </summary>
+        Classify = Series | Technology
     }
 }

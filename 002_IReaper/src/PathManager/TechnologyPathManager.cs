@@ -1,0 +1,26 @@
+using IReaper.FileData;
+
+namespace IReaper.PathManager
+{
+    class TechnologyPathManager:IManager
+    {
+
+        public string GetRelativePath(CourseFileData cData)
+        {
+
+            // technology\title\code.xx;
+
+            // if cData doesn't exist, return null
+            if (cData == null) return null;
+
+            // concat path
+            string path = System.IO.Path.Combine(cData.Owner.Technology ?? "", cData.Owner.Headline);
+            return path;
+        }
+
+        public PathPolicyType Policy
+        {
+            get { return PathPolicyType.Technology; }
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.Linq;
+using IReaper.CourseData;
+using IReaper.FileData;
+using Xunit;
+
+namespace IReaper.Tests
+{
+    public class CourseDataTests
+    {
+        public CourseDataTests()
+        {
+            TestEnvironment.LoadCatalogue();
+        }
+
+        [Fact]
+        public void LoadXmlFillsAllNewAndLatestCourses()
+        {
+            Assert.Equal(12, CourseDataManager.AllCourses.Count);
+            Assert.Equal(new[] { "1010", "1011", "1012" }, CourseDataManager.NewCourses.Select(c => c.Id).OrderBy(id => id));
+            Assert.Equal(9, CourseDataManager.LatestCourses.Count);
+            Assert.DoesNotContain(CourseDataManager.LatestCourses, c => Course.IsNewCourse(c));
+            List<Course> latest = CourseDataManager.LatestCourses.ToList();
+            Assert.Equal(latest.OrderByDescending(c => c.Time), latest);
+
+            Course course = CourseDataManager.AllCourses.KeydList["1002"];
+            Assert.Equal("LINQ 查询入门", course.Headline);
+            Assert.Equal("http://localhost:8642/courses/1002.html", course.CourseUrl);
+            Assert.Equal(FileType.PPT, course.PPT.FileType);
+            Assert.Equal("http://localhost:8642/download?id=1002&type=slides", course.PPT.RemotePath);
+            Assert.Null(course.Video);
+            Assert.Equal(FileType.Zune, TestEnvironment.Course("1003").WMV.FileType);
+            Assert.Equal(0f, TestEnvironment.Course("1007").Rate);
+        }
+
+        [Fact]
+        public void SearchKeepsOnlyMatchesWithinTheBaseList()
+        {
+            CourseCollection found = CourseDataManager.Search("数据库", CourseDataManager.AllCourses);
+            Assert.Equal(new[] { "1002", "1005", "1009", "1012" }, found.Select(c => c.Id).OrderBy(id => id));
+
+            CourseCollection subset = new CourseCollection(CourseCollectionType.Common);
+            subset.Add(TestEnvironment.Course("1001"));
+            subset.Add(TestEnvironment.Course("1005"));
+            Assert.Equal(new[] { "1005" }, CourseDataManager.Search("数据库", subset).Select(c => c.Id));
+            Assert.Empty(CourseDataManager.Search("john smith", subset));
+        }
+
+        [Fact]
+        public void CreateFileListSelectsByFileStatue()
+        {
+            Course course = TestEnvironment.Course("1006");
+            CourseCollection courses = new CourseCollection(CourseCollectionType.Common);
+            courses.Add(course);
+            course.PPT.LifetimeStatue = LifetimePosition.DownloadProcessed;
+            course.Video.RunState = RunningStatue.Stopped;
+
+            Assert.Equal(new[] { course.PPT }, CourseFileDataManager.CreateFileList(courses, FileStatue.Completed));
+            Assert.Equal(new[] { course.Video }, CourseFileDataManager.CreateFileList(courses, FileStatue.InCompleted));
+            Assert.Equal(new[] { course.PPT, course.Video }, CourseFileDataManager.CreateFileList(courses, FileStatue.Downloaded));
+            Assert.Contains(course, CourseDataManager.CompletedCourses);
+        }
+    }
+}
