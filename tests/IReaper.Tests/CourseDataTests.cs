@@ -25,9 +25,9 @@ namespace IReaper.Tests
 
             Course course = CourseDataManager.AllCourses.KeydList["1002"];
             Assert.Equal("LINQ 查询入门", course.Headline);
-            Assert.Equal("http://localhost:8642/courses/1002.html", course.CourseUrl);
+            Assert.Equal(TestEnvironment.ServerPrefix + "courses/1002.html", course.CourseUrl);
             Assert.Equal(FileType.PPT, course.PPT.FileType);
-            Assert.Equal("http://localhost:8642/download?id=1002&type=slides", course.PPT.RemotePath);
+            Assert.Equal(TestEnvironment.ServerPrefix + "download?id=1002&type=slides", course.PPT.RemotePath);
             Assert.Null(course.Video);
             Assert.Equal(FileType.Zune, TestEnvironment.Course("1003").WMV.FileType);
             Assert.Equal(0f, TestEnvironment.Course("1007").Rate);

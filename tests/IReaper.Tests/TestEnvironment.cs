@@ -18,13 +18,51 @@ namespace IReaper.Tests
     {
         public static readonly string Root = Path.Combine(Path.GetTempPath(), "ireaper-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
         public static readonly string CatalogueFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "catalogue.xml");
+        public static readonly string ServerPrefix = "http://localhost:" + FreePort() + "/";
         static bool catalogueLoaded;
+        static CatalogueServer.CatalogueServer server;
 
         static TestEnvironment()
         {
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
             Settings.Default.RootPath = NewFolder("downloads");
+            Settings.Default.PathBase = ServerPrefix;
+            Settings.Default.Microsoft = ServerPrefix;
+            Settings.Default.DownloadBaseUrl = ServerPrefix + "download";
+            // The record file opens at the first use of its manager; later roots are reopened by hand.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(IReaper.FileData.CourseFileDataManager).TypeHandle);
+        }
+
+        static int FreePort()
+        {
+            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Starts the stand-in catalogue server once, on ServerPrefix, serving a copy of the
+        /// catalogue (returned, so a test may change it) and the materials in MaterialsFolder.
+        /// </summary>
+        public static string StartServer()
+        {
+            string catalogue = Path.Combine(Root, "server", "catalogue.xml");
+            if (server == null)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(catalogue));
+                File.Copy(CatalogueFile, catalogue, true);
+                server = new CatalogueServer.CatalogueServer(ServerPrefix, catalogue, MaterialsFolder);
+                server.Start();
+            }
+            return catalogue;
+        }
+
+        public static string MaterialsFolder
+        {
+            get { return Path.Combine(Root, "server", "materials"); }
         }
 
         public static string NewFolder(string name)
