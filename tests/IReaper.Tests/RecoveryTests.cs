@@ -1,0 +1,56 @@
+extern alias Recovery;
+
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using IReaper.CourseData;
+using IReaper.FileData;
+using IReaper.Properties;
+using Xunit;
+using Legacy = Recovery::IReaper;
+
+namespace IReaper.Tests
+{
+    public class RecoveryTests
+    {
+        static Legacy.Course OldCourse(string id, Legacy.RunningStatue state, Legacy.LifetimePosition lifetime, long read)
+        {
+            Legacy.Course old = new Legacy.Course { id = id, headline = id };
+            old.video = new Legacy.CourseFileData { course = old, taskRoot = "Webcasts", fileName = id + ".wmv", filetype = Legacy.TaskType.Video, readSize = read, totalSize = 5000, runningState = state, lifetime = lifetime };
+            old.code = new Legacy.CourseFileData { course = old, filetype = Legacy.TaskType.Code };
+            return old;
+        }
+
+        [Fact]
+        public unsafe void LegacyRecordIsConvertedIntoTheRecordFile()
+        {
+            Course done = TestEnvironment.Course("1003"), running = TestEnvironment.Course("1008");
+            string folder = TestEnvironment.NewFolder("recovery");
+            Settings.Default.RootPath = folder;
+            CourseFileDataManager.OpenRecordFile();
+            Directory.CreateDirectory(Path.Combine(folder, "Webcasts"));
+            File.WriteAllText(Path.Combine(folder, "Webcasts", "1003.wmv"), "video");
+            Legacy.CoursesCollection courses = new Legacy.CoursesCollection();
+            courses.Add(OldCourse("1003", Legacy.RunningStatue.Finished, Legacy.LifetimePosition.DownloadProcessed, 5000));
+            courses.Add(OldCourse("1008", Legacy.RunningStatue.Running, Legacy.LifetimePosition.Downloading, 1000));
+            using (FileStream stream = File.Create(Path.Combine(folder, ".data")))
+            {
+                new BinaryFormatter().Serialize(stream, courses);
+            }
+
+            Application.Run(new Legacy.ProgressFileDialogBase(folder));
+            Assert.False(File.Exists(Path.Combine(folder, ".data")));
+            Assert.True(File.Exists(Path.Combine(folder, ".data.back")));
+            // The code files never started, so only the two videos get a record.
+            Assert.Equal(2L * sizeof(CourseFileDataStorage), new FileInfo(Path.Combine(folder, ".record")).Length);
+
+            CourseFileDataManager.OpenRecordFile();
+            CourseFileDataManager.LoadAllData();
+            CourseFileDataManager.DispathStorage();
+            Assert.Contains(done, CourseDataManager.CompletedCourses);
+            Assert.Equal(Path.Combine(folder, "Webcasts", "1003.wmv"), done.Video.FilePath);
+            Assert.Contains(running.Video, (CourseFileDataCollection)Core.CoreData[CoreDataType.DownloadFiles]);
+            Assert.Equal(1000L, running.Video.Storage.Read);
+        }
+    }
+}
