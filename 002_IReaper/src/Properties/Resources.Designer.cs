@@ -101,6 +101,11 @@ namespace IReaper.Properties
             get { return ResourceManager.GetString("Rate", resourceCulture); }
         }
 
+        internal static string RSSFeeds
+        {
+            get { return ResourceManager.GetString("RSSFeeds", resourceCulture); }
+        }
+
         internal static string Series
         {
             get { return ResourceManager.GetString("Series", resourceCulture); }

@@ -1,0 +1,9 @@
+namespace IReaper.RSS
+{
+    public enum RSSTreeNodeStateEnum
+    {
+        Normal,
+        Updating,
+        Error
+    }
+}
