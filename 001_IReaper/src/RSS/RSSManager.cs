@@ -62,7 +62,14 @@ namespace IReaper.RSS
         public static void UnRegisterFeeds(feedsFeed feed)
         {
             feedsHandler.FeedsTable.Remove(feed.link);
-            ((RSSTreeNode)feed.Tag).Remove();
+            RSSTreeNode node = (RSSTreeNode)feed.Tag;
+            // Mono's TreeView raises no AfterSelect when the selected node goes, so the selection
+            // moves to the root first and the panel leaves the removed feed.
+            if (node.TreeView != null && node.TreeView.SelectedNode == node)
+            {
+                node.TreeView.SelectedNode = feedsNode;
+            }
+            node.Remove();
         }
 
         public static void SaveFeedList()
