@@ -141,10 +141,10 @@ namespace IReaper.Configurations
                 case ProxySelector.IE:
                     radioBtnIE.Checked = true;
                     break;
-                case ProxySelector.Direct:
+                case ProxySelector.None:
                     radioBtnDirect.Checked = true;
                     break;
-                case ProxySelector.Http:
+                case ProxySelector.UserSpecified:
                     radioBtnHttp.Checked = true;
                     break;
             }
@@ -235,7 +235,7 @@ namespace IReaper.Configurations
         {
             if (radioBtnDirect.Checked)
             {
-                currentSettings.ProxySelector = (short)ProxySelector.Direct;
+                currentSettings.ProxySelector = (short)ProxySelector.None;
             }
             else if (radioBtnHttp.Checked)
             {
@@ -259,7 +259,7 @@ namespace IReaper.Configurations
                         currentSettings.ProxyCredentials = textBoxUserName.Text + ":" + textBoxPassword.Text;
                     }
                     currentSettings.ProxyURI = u.ToString();
-                    currentSettings.ProxySelector = (short)ProxySelector.Http;
+                    currentSettings.ProxySelector = (short)ProxySelector.UserSpecified;
                 }
                 catch (Exception ex)
                 {
@@ -576,7 +576,8 @@ namespace IReaper.Configurations
             // 
             this.tabPageBrowser.Controls.Add(this.radioButtonUseExternalBrowser);
             this.tabPageBrowser.Controls.Add(this.radioButtonUseInternalBrowser);
-            this.errorProvider1.SetIconAlignment(this.tabPageBrowser, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageBrowser.IconAlignment"))));
+            // No icon alignment is set on the tab pages: Mono's ErrorProvider puts its icon window into
+            // the control's parent, and a TabControl takes only TabPages (ArgumentException).
             resources.ApplyResources(this.tabPageBrowser, "tabPageBrowser");
             this.tabPageBrowser.Name = "tabPageBrowser";
             this.tabPageBrowser.UseVisualStyleBackColor = true;
@@ -601,7 +602,6 @@ namespace IReaper.Configurations
             // tabPageProxy
             // 
             this.tabPageProxy.Controls.Add(this.groupBoxProxy);
-            this.errorProvider1.SetIconAlignment(this.tabPageProxy, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageProxy.IconAlignment"))));
             resources.ApplyResources(this.tabPageProxy, "tabPageProxy");
             this.tabPageProxy.Name = "tabPageProxy";
             this.tabPageProxy.UseVisualStyleBackColor = true;
@@ -717,7 +717,6 @@ namespace IReaper.Configurations
             // 
             this.tabPageGeneral.Controls.Add(this.groupBoxDownloadManager);
             this.tabPageGeneral.Controls.Add(this.groupBoxTimeout);
-            this.errorProvider1.SetIconAlignment(this.tabPageGeneral, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPageGeneral.IconAlignment"))));
             resources.ApplyResources(this.tabPageGeneral, "tabPageGeneral");
             this.tabPageGeneral.Name = "tabPageGeneral";
             this.tabPageGeneral.UseVisualStyleBackColor = true;

@@ -54,7 +54,15 @@ namespace IReaper.FileData
 
         public static unsafe void OpenRecordFile()
         {
-            String path = System.IO.Path.Combine(IReaper.Properties.Settings.Default.RootPath, ".record");
+            OpenRecordFile(IReaper.Properties.Settings.Default.RootPath);
+        }
+
+        /// <summary>
+        /// Opens the record file of the given download folder, for a root that is not stored yet.
+        /// </summary>
+        public static unsafe void OpenRecordFile(string folder)
+        {
+            String path = System.IO.Path.Combine(folder, ".record");
             FileStream tmpStream = null;
             try
             {
