@@ -39,9 +39,10 @@ namespace IReaper.Configurations
 
         private void OK(object sender, EventArgs e)
         {
-            // If any Validating handler sets e.Cancel, Validate returns false and the dialog stays
-            // open. The OK button's own Validating runs ValidateGeneral.
-            if (this.Validate())
+            // If any Validating handler sets e.Cancel, ValidateChildren returns false and the dialog
+            // stays open. It runs every group's Validating (Mono's Validate() runs none and returns
+            // true); the OK button's own Validating runs ValidateGeneral.
+            if (this.ValidateChildren(ValidationConstraints.None))
             {
                 DialogResult = DialogResult.OK;
                 Close();
