@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using IReaper.Command;
+using IReaper.CourseData;
+using Xunit;
+
+namespace IReaper.Tests
+{
+    public class BrowseTests
+    {
+        public BrowseTests()
+        {
+            TestEnvironment.LoadCatalogue();
+            CommandManager.GetCommand(CommandFamily.Command_RefreshTreeNode).Execute(null, null);
+            // Nodes on show in a tree get their children through its queue.
+            Application.DoEvents();
+        }
+
+        static TreeNode View(string key)
+        {
+            return ((Dictionary<string, TreeNode>)Core.CoreData[CoreDataType.CourseOutlineViewAllData])[key];
+        }
+
+        [Fact]
+        public void AViewIsGroupedByEachAttribute()
+        {
+            TreeNode all = View("All");
+            Assert.Equal("全部课程", all.Text);
+            Assert.Equal(new[] { "Technology", "Series", "Product", "Speaker", "Level", "Rating", "Time" },
+                all.Nodes.Cast<TreeNode>().Select(n => n.Name));
+            Assert.Equal(new[] { ".NET Framework", "ASP.NET", "Cloud", "PowerShell", "数据库", "虚拟化" },
+                all.Nodes["Technology"].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            WebcastCourseTreeNode<Course> database = (WebcastCourseTreeNode<Course>)all.Nodes["Technology"].Nodes["数据库"];
+            Assert.Equal(new[] { "1005", "1009", "1012" }, database.Vector.Courses.Select(c => c.Id).OrderBy(id => id));
+            Assert.Equal(new[] { "1010", "1011", "1012" },
+                View("New").Nodes["Speaker"].Nodes.Cast<WebcastCourseTreeNode<Course>>().SelectMany(n => n.Vector.Courses).Select(c => c.Id).OrderBy(id => id));
+        }
+    }
+}
