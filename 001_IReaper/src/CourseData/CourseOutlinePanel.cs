@@ -64,6 +64,7 @@ namespace IReaper.CourseData
 
         protected override void Dispose(bool disposing)
         {
+            Core.CoreData.PropertyChanged -= new PropertyChangedEventHandler(CoreData_PropertyChanged);
             if (disposing && components != null)
             {
                 components.Dispose();

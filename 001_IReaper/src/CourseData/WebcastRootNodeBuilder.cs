@@ -63,7 +63,7 @@ namespace IReaper.CourseData
                     { 
                         // The order of this array is the order the categories are shown, with
                         // rating before time. Keep it the same as the direct branch below.
-                        rootNode.Nodes.AddRange(new TreeNode[]{techNode,seriesNode,productNode,teacherNode,levelNode,rateNode,timeNode});
+                        Node.Nodes.AddRange(new TreeNode[]{techNode,seriesNode,productNode,teacherNode,levelNode,rateNode,timeNode});
                     }));                
             }
             else
