@@ -101,7 +101,7 @@ namespace IReaper.CourseData
             zuneLightImage.MakeTransparent(Color.White);
 
             // Premultiplied ARGB so that Clear(Color.Transparent) leaves unused slots see-through.
-            completeImage = new Bitmap(width, 20, System.Drawing.Imaging.PixelFormat.Format64bppPArgb);
+            completeImage = new Bitmap(width, 20, System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
 
             // An indexed bitmap starts with every pixel at palette entry zero, which
             // MakeTransparent below turns transparent.
