@@ -136,6 +136,41 @@ namespace IReaper.Properties
             get { return ResourceManager.GetString("Updated", resourceCulture); }
         }
 
+        internal static string Downloads
+        {
+            get { return ResourceManager.GetString("Downloads", resourceCulture); }
+        }
+
+        internal static string CourseId
+        {
+            get { return ResourceManager.GetString("CourseId", resourceCulture); }
+        }
+
+        internal static string Headline
+        {
+            get { return ResourceManager.GetString("Headline", resourceCulture); }
+        }
+
+        internal static string CourseUrl
+        {
+            get { return ResourceManager.GetString("CourseUrl", resourceCulture); }
+        }
+
+        internal static string Resume
+        {
+            get { return ResourceManager.GetString("Resume", resourceCulture); }
+        }
+
+        internal static string Description
+        {
+            get { return ResourceManager.GetString("Description", resourceCulture); }
+        }
+
+        internal static string Close
+        {
+            get { return ResourceManager.GetString("Close", resourceCulture); }
+        }
+
         internal static System.Drawing.Bitmap Open
         {
             get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Open", resourceCulture); }
