@@ -184,21 +184,17 @@ namespace IReaper.Running
                     using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                     {
                         // Anything but a partial answer is the whole file: it starts over.
-                        if (response.StatusCode != HttpStatusCode.PartialContent)
-                        {
-                            CreateLocalFile(file, response);
-                        }
-                        file.LifetimeStatue = LifetimePosition.Downloading;
-                        if (!Receive(file, response))
+                        if (response.StatusCode != HttpStatusCode.PartialContent && !CreateLocalFile(file, response))
+                            return;
+                        if (!Step(file, LifetimePosition.Downloading) || !Receive(file, response))
                             return;
                     }
                 }
                 if (file.Storage.Read < file.Storage.Length)
                     throw new IOException(file.FilePath + ": " + file.Storage.Read + " / " + file.Storage.Length);
-                file.LifetimeStatue = LifetimePosition.DownloadFinished;
+                if (!Step(file, LifetimePosition.DownloadFinished))
+                    return;
             }
-            if (file.RunState != RunningStatue.Running)
-                return;
             if (file.LifetimeStatue < LifetimePosition.ExtensionChange)
             {
                 string name = file.FileName;
@@ -209,15 +205,18 @@ namespace IReaper.Running
                     File.Move(file.FilePath, target);
                     file.FileName = Path.GetFileName(target);
                 }
-                file.LifetimeStatue = LifetimePosition.ExtensionChange;
+                if (!Step(file, LifetimePosition.ExtensionChange))
+                    return;
             }
             if (file.LifetimeStatue <= LifetimePosition.UnCompressing && file.FileType == FileType.Code &&
                 Settings.Default.AutoUnzip && Path.GetExtension(file.FileName).ToLowerInvariant() == ".zip")
             {
-                file.LifetimeStatue = LifetimePosition.UnCompressing;
+                if (!Step(file, LifetimePosition.UnCompressing))
+                    return;
                 new FastZip().ExtractZip(file.FilePath, file.RootPath, null);
             }
-            file.LifetimeStatue = LifetimePosition.DownloadProcessed;
+            if (!Step(file, LifetimePosition.DownloadProcessed))
+                return;
             file.RunState = RunningStatue.Finished;
             FileDownloadFinishedEventHandler handler = FileDownloadFinished;
             if (handler != null)
@@ -227,10 +226,21 @@ namespace IReaper.Running
         }
 
         /// <summary>
+        /// Moves the file to the step, unless it was stopped or removed meanwhile.
+        /// </summary>
+        static bool Step(CourseFileData file, LifetimePosition step)
+        {
+            if (file.RunState != RunningStatue.Running)
+                return false;
+            file.LifetimeStatue = step;
+            return true;
+        }
+
+        /// <summary>
         /// Names the file as the server does (a part name until it is complete) and makes it, in its
         /// folder, at the remote length.
         /// </summary>
-        static void CreateLocalFile(CourseFileData file, HttpWebResponse response)
+        static bool CreateLocalFile(CourseFileData file, HttpWebResponse response)
         {
             string disposition = response.Headers["Content-Disposition"];
             string name = string.IsNullOrEmpty(disposition) ?
@@ -243,7 +253,7 @@ namespace IReaper.Running
             {
                 local.SetLength(file.Storage.Length);
             }
-            file.LifetimeStatue = LifetimePosition.LocalFileCreated;
+            return Step(file, LifetimePosition.LocalFileCreated);
         }
 
         /// <summary>
