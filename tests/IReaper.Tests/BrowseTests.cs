@@ -37,37 +37,62 @@ namespace IReaper.Tests
                 View("New").Nodes["Speaker"].Nodes.Cast<WebcastCourseTreeNode<Course>>().SelectMany(n => n.Vector.Courses).Select(c => c.Id).OrderBy(id => id));
         }
 
+        static T Find<T>(Control owner, string name) where T : Control
+        {
+            return (T)owner.Controls.Find(name, true)[0];
+        }
+
         [Fact]
-        public void TheOutlineListsTheSelectedNodesCourses()
+        public void SelectingANodeBindsTheGridAndARowFillsTheDetails()
         {
             using (CourseOutlinePanel outline = new CourseOutlinePanel())
+            using (CoursesPanel courses = new CoursesPanel())
+            using (CourseDetailViewer detail = new CourseDetailViewer())
             {
-                TreeView tree = (TreeView)outline.Controls[0];
-                outline.CreateControl();
-                System.IntPtr h = tree.Handle;
+                TreeView tree = Find<TreeView>(outline, "treeView");
+                DataGridView grid = Find<DataGridView>(courses, "allCourseDataGridView");
+                courses.Show();
+                tree.CreateControl();
                 Core.CoreData[CoreDataType.CourseOutlineView] = View("All");
-                Assert.Same(View("All"), tree.Nodes[0]);
-                Assert.Same(CourseDataManager.AllCourses, Core.CoreData[CoreDataType.Courses]);
+                Assert.Equal(12, grid.Rows.Count);
                 tree.SelectedNode = View("All").Nodes["Speaker"].Nodes["李明"];
-                Assert.Equal(new[] { "1005", "1009", "1012" }, ((CourseCollection)Core.CoreData[CoreDataType.Courses]).Select(c => c.Id).OrderBy(id => id));
+                Assert.Equal(new[] { "1005", "1009", "1012" }, grid.Rows.Cast<DataGridViewRow>().Select(r => ((Course)r.DataBoundItem).Id).OrderBy(id => id));
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                Assert.Equal(((Course)grid.Rows[1].DataBoundItem).Id, Find<Label>(detail, "labelID").Text);
 
+                // Rebuilt while on show: the tree's own thread adds each view's categories once.
                 CommandManager.GetCommand(CommandFamily.Command_RefreshTreeNode).Execute(null, null);
-                Assert.Same(CourseDataManager.AllCourses, Core.CoreData[CoreDataType.Courses]);
-                System.Console.WriteLine("before " + View("All").Nodes.Count + " " + (View("All").TreeView == tree) + " " + tree.Nodes.Count);
                 Application.DoEvents();
-                System.Console.WriteLine("after " + View("All").Nodes.Count + " " + (tree.Nodes[0] == View("All")));
-                System.Threading.Thread.Sleep(200);
-                Application.DoEvents();
-                System.Console.WriteLine("after2 " + View("Completed").Nodes.Count + " " + (tree.Nodes[0] == View("All")));
-                Assert.Equal(7, tree.Nodes[0].Nodes.Count);
-                Assert.Equal(3, tree.Nodes[0].Nodes["Speaker"].Nodes["李明"].Nodes.Count + 3);
-                TextBox box = new TextBox();
-                int changes = 0;
-                box.TextChanged += delegate { changes++; };
-                box.Clear();
-                Assert.Equal(0, changes);
+                Assert.Same(View("All"), tree.Nodes[0]);
+                Assert.Equal(7, View("All").Nodes.Count);
+                Assert.Equal(7, View("Completed").Nodes.Count);
+                Assert.Equal(12, grid.Rows.Count);
                 Core.CoreData[CoreDataType.CourseOutlineView] = null;
             }
+        }
+
+        [Fact]
+        public void ASearchNarrowsTheGridAndClearingRestoresIt()
+        {
+            using (CoursesPanel panel = new CoursesPanel())
+            {
+                DataGridView grid = Find<DataGridView>(panel, "allCourseDataGridView");
+                TextBox query = Find<TextBox>(panel, "txtBoxQuery");
+                panel.Show();
+                Core.CoreData[CoreDataType.Courses] = CourseDataManager.LatestCourses;
+                query.Text = "数据库";
+                Find<Button>(panel, "btnSearch").PerformClick();
+                Assert.Equal(new[] { "1002", "1005", "1009" }, grid.Rows.Cast<DataGridViewRow>().Select(r => ((Course)r.DataBoundItem).Id).OrderBy(id => id));
+                query.Clear();
+                Assert.Equal(9, grid.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void AnUnparsableQueryRaisesTheParseError()
+        {
+            Assert.Throws<Lucene.Net.QueryParsers.Classic.ParseException>(() => CourseDataManager.Search("(数据库", CourseDataManager.AllCourses));
         }
     }
 }
