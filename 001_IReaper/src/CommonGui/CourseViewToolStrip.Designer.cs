@@ -96,6 +96,7 @@ namespace IReaper.CommonGui
             // 
             this.toolStripBRemind.Name = "toolStripBRemind";
             resources.ApplyResources(this.toolStripBRemind, "toolStripBRemind");
+            this.toolStripBRemind.Click += new System.EventHandler(this.RevertRemind);
             // 
             // toolStripBSynchorize
             // 
@@ -193,6 +194,11 @@ namespace IReaper.CommonGui
         private void SynData(object sender, EventArgs e)
         {
             Command.CommandBase cmd = Command.CommandManager.GetCommand(Command.CommandFamily.Command_SynchorizeCourseData);
+            cmd.Execute(null, null);
+        }
+        private void RevertRemind(object sender, EventArgs e)
+        {
+            Command.CommandBase cmd = Command.CommandManager.GetCommand(Command.CommandFamily.Command_RevertRemind);
             cmd.Execute(null, null);
         }
     }

@@ -41,6 +41,11 @@ namespace IReaper.Properties
             get { return ResourceManager.GetString("Checking", resourceCulture); }
         }
 
+        internal static string CourseRemind
+        {
+            get { return ResourceManager.GetString("CourseRemind", resourceCulture); }
+        }
+
         internal static string Downloading
         {
             get { return ResourceManager.GetString("Downloading", resourceCulture); }

@@ -1,0 +1,7 @@
+namespace IReaper.Remind
+{
+    public enum RemindType
+    {
+        Course
+    }
+}
