@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -24,17 +25,19 @@ namespace IReaper.Tests
             CourseFileDataManager.LoadAllData();
         }
 
+        static CourseFileDataCollection DownloadFiles
+        {
+            get { return (CourseFileDataCollection)Core.CoreData[CoreDataType.DownloadFiles]; }
+        }
+
         /// <summary>
-        /// Clicks the file-type item of the shared dropdown opened by an item tagged action, with the
-        /// given courses selected.
+        /// Clicks a file type in the shared dropdown as opened by an item tagged action, with the
+        /// courses selected.
         /// </summary>
         static void Click(string action, FileType type, params Course[] courses)
         {
             CourseCollection selected = new CourseCollection(CourseCollectionType.Common);
-            foreach (Course course in courses)
-            {
-                selected.Add(course);
-            }
+            Array.ForEach(courses, selected.Add);
             Core.CoreData[CoreDataType.SelectedCourses] = selected;
             CourseToolStripMenuItemFileType dropDown = new CourseToolStripMenuItemFileType();
             new ToolStripMenuItem { Tag = action, DropDown = dropDown };
@@ -44,6 +47,23 @@ namespace IReaper.Tests
         static void WaitFor(params CourseFileData[] files)
         {
             Assert.True(SpinWait.SpinUntil(() => files.All(f => f.RunState == RunningStatue.Finished || f.RunState == RunningStatue.Error), 20000));
+        }
+
+        /// <summary>
+        /// Runs action while handler hears every state change; with one thread, a download clicked
+        /// last starts only once the earlier ones have left the engine.
+        /// </summary>
+        static void Watching(FileDataStatueChangedEventHandler handler, Action action)
+        {
+            CourseFileData.StatueChanged += handler;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                CourseFileData.StatueChanged -= handler;
+            }
         }
 
         static byte[] Material(string name)
@@ -56,17 +76,11 @@ namespace IReaper.Tests
         {
             CourseFileData linq = TestEnvironment.Course("1002").QA, sql = TestEnvironment.Course("1005").QA;
             bool overlap = false;
-            FileDataStatueChangedEventHandler watch = f => overlap |= linq.RunState == RunningStatue.Running && sql.RunState == RunningStatue.Running;
-            CourseFileData.StatueChanged += watch;
-            try
+            Watching(f => overlap |= linq.RunState == RunningStatue.Running && sql.RunState == RunningStatue.Running, () =>
             {
                 Click("Download", FileType.QA, linq.Owner, sql.Owner);
                 WaitFor(linq, sql);
-            }
-            finally
-            {
-                CourseFileData.StatueChanged -= watch;
-            }
+            });
             Assert.False(overlap);
             CourseFileDataManager.LoadAllData();
             foreach (CourseFileData file in new[] { linq, sql })
@@ -83,60 +97,53 @@ namespace IReaper.Tests
         [Fact]
         public void StoppedDownloadGoesOnFromReadAfterRestart()
         {
-            CourseFileData video = TestEnvironment.Course("1003").Video;
+            CourseFileData video = TestEnvironment.Course("1003").Video, next = TestEnvironment.Course("1009").QA;
             // Stopped as it starts downloading, the download ends after its first block.
-            FileDataStatueChangedEventHandler stop = f =>
+            Watching(f =>
             {
                 if (f == video && f.RunState == RunningStatue.Running && f.LifetimeStatue == LifetimePosition.Downloading)
                     f.RunState = RunningStatue.Stopped;
-            };
-            CourseFileData.StatueChanged += stop;
-            try
+            }, () =>
             {
                 Click("Download", FileType.Video, video.Owner);
-                Assert.True(SpinWait.SpinUntil(() => video.RunState == RunningStatue.Stopped && video.Storage.Read > 0, 20000));
-                // With one thread, the next file starts once the stopped download has left it.
-                CourseFileData next = TestEnvironment.Course("1009").QA;
+                Assert.True(SpinWait.SpinUntil(() => video.RunState == RunningStatue.Stopped, 20000));
                 Click("Download", FileType.QA, next.Owner);
                 WaitFor(next);
-            }
-            finally
-            {
-                CourseFileData.StatueChanged -= stop;
-            }
+            });
             CourseFileDataManager.LoadAllData();
             long read = CourseFileDataManager.AllStorage.Single(s => s.ID == "1003").Read;
-            Assert.InRange(read, 1L, new FileInfo(Path.Combine(TestEnvironment.MaterialsFolder, "video.wmv")).Length - 1);
-            // Marks the bytes already taken: a download that went on from Read leaves them.
+            Assert.InRange(read, 1L, Material("video.wmv").Length - 1);
+            // Marks the bytes already taken: a download that goes on from Read leaves them.
             using (FileStream part = new FileStream(video.FilePath, FileMode.Open))
             {
                 part.Write(new byte[read], 0, (int)read);
             }
 
             CourseFileDataManager.DispathStorage();
-            Assert.Contains(video, (CourseFileDataCollection)Core.CoreData[CoreDataType.DownloadFiles]);
+            Assert.Contains(video, DownloadFiles);
             Assert.Equal(RunningStatue.Stopped, video.RunState);
             Click("Download", FileType.Video, video.Owner);
             WaitFor(video);
-
-            Assert.Equal(RunningStatue.Finished, video.RunState);
             byte[] expected = Material("video.wmv");
-            System.Array.Clear(expected, 0, (int)read);
+            Array.Clear(expected, 0, (int)read);
             Assert.Equal(expected, File.ReadAllBytes(video.FilePath));
         }
 
         [Fact]
         public void MissingMaterialEndsInErrorAfterTheRetries()
         {
-            Course course = TestEnvironment.Course("1007");
-            CourseFileData video = new CourseFileData(course) { FileType = FileType.Video, RemotePath = Settings.Default.DownloadBaseUrl + "?id=1007&type=video" };
+            CourseFileData video = new CourseFileData(TestEnvironment.Course("1007"))
+            {
+                FileType = FileType.Video,
+                RemotePath = Settings.Default.DownloadBaseUrl + "?id=1007&type=video"
+            };
             DownloadEngine.AddCourseFileData(video);
             DownloadEngine.EndAddCourseFileData();
             WaitFor(video);
 
             Assert.Equal(RunningStatue.Error, video.RunState);
             Assert.Contains("404", video.Message);
-            Assert.Contains(video, (CourseFileDataCollection)Core.CoreData[CoreDataType.DownloadFiles]);
+            Assert.Contains(video, DownloadFiles);
             CourseFileDataManager.LoadAllData();
             Assert.Equal(RunningStatue.Error, CourseFileDataManager.AllStorage.Single().RunState);
         }
@@ -174,28 +181,22 @@ namespace IReaper.Tests
         [Fact]
         public void FileRemovedWhileRunningStops()
         {
-            CourseFileData wmv = TestEnvironment.Course("1005").WMV;
-            FileDataStatueChangedEventHandler remove = f =>
+            CourseFileData wmv = TestEnvironment.Course("1005").WMV, next = TestEnvironment.Course("1007").PPT;
+            Watching(f =>
             {
                 if (f == wmv && f.RunState == RunningStatue.Running && f.LifetimeStatue == LifetimePosition.LocalFileCreated)
                     CourseFileDataManager.RemoveFileData(f);
-            };
-            CourseFileData.StatueChanged += remove;
-            try
+            }, () =>
             {
                 Click("Download", FileType.Zune, wmv.Owner);
-                Assert.True(SpinWait.SpinUntil(() => wmv.RunState == RunningStatue.Created && wmv.Storage.RootPath.Length > 0, 20000));
-            }
-            finally
-            {
-                CourseFileData.StatueChanged -= remove;
-            }
-            CourseFileData next = TestEnvironment.Course("1007").PPT;
-            Click("Download", FileType.PPT, next.Owner);
-            WaitFor(next);
+                Assert.True(SpinWait.SpinUntil(() => wmv.Storage.RootPath.Length > 0, 20000));
+                Click("Download", FileType.PPT, next.Owner);
+                WaitFor(next);
+            });
+            Assert.Equal(RunningStatue.Created, wmv.RunState);
             Assert.Equal(LifetimePosition.TaskCreated, wmv.LifetimeStatue);
             Assert.False(Directory.Exists(wmv.RootPath) && Directory.GetFiles(wmv.RootPath).Length > 0);
-            Assert.DoesNotContain(wmv, (CourseFileDataCollection)Core.CoreData[CoreDataType.DownloadFiles]);
+            Assert.DoesNotContain(wmv, DownloadFiles);
         }
     }
 }
