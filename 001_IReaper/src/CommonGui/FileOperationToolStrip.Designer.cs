@@ -76,7 +76,7 @@ namespace IReaper.CommonGui
             FileData.CourseFileData[] files=new FileData.CourseFileData[vct.Count];
             vct.CopyTo(files, 0);
             Command.CommandBase cb = Command.CommandManager.GetCommand(Command.CommandFamily.Command_FileTransfer);
-            cb.ExecuteAsync(this, new object[]{ files,FileUtils.OperationType.Copy, true 
+            cb.ExecuteAsync(this, new object[]{ files,FileUtils.OperationType.Move, true 
                 , Properties.Settings.Default.RootPath
                 , (PathManager.PathPolicyType)Properties.Settings.Default.PathPolicy});                       
         }

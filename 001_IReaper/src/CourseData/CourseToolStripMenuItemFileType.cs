@@ -3,7 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using IReaper.Browser;
+using IReaper.Command;
 using IReaper.FileData;
+using IReaper.FileUtils;
+using IReaper.PathManager;
 using IReaper.Properties;
 using IReaper.Running;
 using IReaper.Statues;
@@ -134,6 +137,13 @@ namespace IReaper.CourseData
                     }
                     break;
                 case "Export":
+                    FolderBrowserDialog dialog = new FolderBrowserDialog();
+                    if (dialog.ShowDialog() == DialogResult.OK)
+                    {
+                        CommandManager.GetCommand(CommandFamily.Command_FileTransfer).Execute(this,
+                            CourseFileDataManager.CreateFileList(courses, type, CourseFileData.IsCourseFileFinished).ToArray(),
+                            OperationType.Copy, true, dialog.SelectedPath, (PathPolicyType)Settings.Default.PathPolicy);
+                    }
                     break;
             }
         }

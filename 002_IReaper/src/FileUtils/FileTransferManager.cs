@@ -42,7 +42,7 @@ namespace IReaper.FileUtils
         private static bool OperateOneFile(CourseFileData file, string des, bool overwrite, OperationType operation)
         {
             string name = Path.Combine(des, file.FileName);
-            if (name.ToLower() == file.FilePath)
+            if (name.ToLower() == file.FilePath.ToLower())
             {
                 return false;
             }
