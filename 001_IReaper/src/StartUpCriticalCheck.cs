@@ -26,13 +26,13 @@ namespace IReaper
             // default, the IE option, checked.
             switch ((ProxySelector)currentSettings.ProxySelector)
             {
-                case ProxySelector.IEProxy:
+                case ProxySelector.IE:
                     radioBtnIE.Checked = true;
                     break;
-                case ProxySelector.NoProxy:
+                case ProxySelector.None:
                     radioBtnDirect.Checked = true;
                     break;
-                case ProxySelector.HttpProxy:
+                case ProxySelector.UserSpecified:
                     radioBtnHttp.Checked = true;
                     break;
 
@@ -120,7 +120,7 @@ namespace IReaper
             //更新代理设置
             if (radioBtnDirect.Checked)
             {
-                currentSettings.ProxySelector = (short)ProxySelector.NoProxy;
+                currentSettings.ProxySelector = (short)ProxySelector.None;
             }
             else
                 if (radioBtnHttp.Checked)
@@ -145,7 +145,7 @@ namespace IReaper
                         {
                             currentSettings.ProxyCredentials = textBoxUserName.Text + ":" + textBoxPassword.Text;
                         }
-                        currentSettings.ProxySelector = (short)ProxySelector.HttpProxy;
+                        currentSettings.ProxySelector = (short)ProxySelector.UserSpecified;
                     }
                     catch (Exception ex)
                     {
@@ -157,7 +157,7 @@ namespace IReaper
                 }
                 else
                 {
-                    currentSettings.ProxySelector = (short)ProxySelector.IEProxy;
+                    currentSettings.ProxySelector = (short)ProxySelector.IE;
                 }
 
 

@@ -14,6 +14,11 @@ namespace IReaper.Tests
 {
     public class RssTests
     {
+        public RssTests()
+        {
+            TestEnvironment.LoadCatalogue();
+        }
+
         static string SavedList()
         {
             return File.ReadAllText(Path.Combine(AbstractInitTask.AppDataFolder, "feeds.xml"));

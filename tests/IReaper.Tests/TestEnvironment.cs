@@ -1,10 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using System.IO.Compression;
 using IReaper.CourseData;
 using IReaper.Initializer;
 using IReaper.Properties;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -27,11 +32,52 @@ namespace IReaper.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
             Settings.Default.RootPath = NewFolder("downloads");
+            ApplySettings();
+            // The record file opens at the first use of its manager; later roots are reopened by hand.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(IReaper.FileData.CourseFileDataManager).TypeHandle);
+        }
+
+        /// <summary>
+        /// Points the settings at the stand-in again (a dialog that saves and reloads the settings
+        /// puts back what the store holds).
+        /// </summary>
+        public static void ApplySettings()
+        {
             Settings.Default.PathBase = ServerPrefix;
             Settings.Default.Microsoft = ServerPrefix;
             Settings.Default.DownloadBaseUrl = ServerPrefix + "download";
-            // The record file opens at the first use of its manager; later roots are reopened by hand.
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(IReaper.FileData.CourseFileDataManager).TypeHandle);
+            Settings.Default.ProxySelector = 0;
+        }
+
+        /// <summary>
+        /// Runs an action that may show message boxes, answers each with its first button (Yes or
+        /// OK), and returns their texts.
+        /// </summary>
+        public static List<string> AnswerMessageBoxes(Action action)
+        {
+            List<string> texts = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (form.GetType().Name != "MessageBoxForm" || !form.Visible) continue;
+                    FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    texts.Add(field != null ? (string)field.GetValue(form) : form.Text);
+                    form.Controls.OfType<Button>().OrderBy(b => b.Left).First().PerformClick();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            return texts;
         }
 
         static int FreePort()

@@ -80,10 +80,17 @@ namespace IReaper.CourseData
                     latestCourse.Add(tmp);
                 i++;
             }
+            // A course parsed before is not added again, so the new ones are gathered from all.
+            foreach (Course course in courses)
+            {
+                if (course.Time > DateTime.Now && Course.IsNewCourse(course))
+                    newcourses.Add(course);
+            }
             Core.CoreData[CoreDataType.CoursesOverlayCreated] = true;
 
             SimpleFSDirectory directory = new SimpleFSDirectory(new DirectoryInfo(AbstractInitTask.AppDataFolder));
-            searcher = new IndexSearcher(DirectoryReader.Open(directory));
+            // Read into memory, so the files stay free for the next catalogue to be unpacked over them.
+            searcher = new IndexSearcher(DirectoryReader.Open(new RAMDirectory(directory, IOContext.DEFAULT)));
             parser = new QueryParser(LuceneVersion.LUCENE_48, "", new CJKAnalyzer(LuceneVersion.LUCENE_48));
             // AND makes every query term required.
             parser.DefaultOperator = Operator.AND;

@@ -1,11 +1,23 @@
 namespace IReaper.Properties
 {
     /// <summary>
-    /// The program's user settings, in the form the settings designer writes; defaults stand in App.config too.
+    /// The program's user settings, in the form the settings designer writes; its defaults stand in the attributes, since Mono's settings provider saves nothing while App.config holds user settings.
     /// </summary>
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
     {
         private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+
+        public Settings()
+        {
+            // Mono's settings provider writes a setting still at its default as empty: set each one first.
+            SettingsSaving += delegate
+            {
+                foreach (global::System.Configuration.SettingsProperty property in Properties)
+                {
+                    this[property.Name] = this[property.Name];
+                }
+            };
+        }
 
         public static Settings Default
         {
