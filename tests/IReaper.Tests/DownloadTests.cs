@@ -23,6 +23,7 @@ namespace IReaper.Tests
             Settings.Default.RetryInterval = 0;
             CourseFileDataManager.OpenRecordFile();
             CourseFileDataManager.LoadAllData();
+            TestEnvironment.ResetFiles();
         }
 
         static CourseFileDataCollection DownloadFiles
@@ -106,7 +107,7 @@ namespace IReaper.Tests
             }, () =>
             {
                 Click("Download", FileType.Video, video.Owner);
-                Assert.True(SpinWait.SpinUntil(() => video.RunState == RunningStatue.Stopped, 20000));
+                Assert.True(SpinWait.SpinUntil(() => video.RunState == RunningStatue.Stopped, 20000), video.RunState + " " + video.LifetimeStatue + " " + video.Message);
                 Click("Download", FileType.QA, next.Owner);
                 WaitFor(next);
             });

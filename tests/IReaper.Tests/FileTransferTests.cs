@@ -10,14 +10,21 @@ using Xunit;
 
 namespace IReaper.Tests
 {
-    public class FileTransferTests
+    public class FileTransferTests : System.IDisposable
     {
         readonly Course course;
 
         public FileTransferTests()
         {
-            course = TestEnvironment.Course("1005");
+            course = TestEnvironment.Course("1006");
             UseNewRoot("transfer");
+        }
+
+        public void Dispose()
+        {
+            CourseFileData qa = course.QA, wmv = course.WMV;
+            CourseFileDataManager.InitFileData(ref qa);
+            CourseFileDataManager.InitFileData(ref wmv);
         }
 
         static void UseNewRoot(string name)
@@ -34,7 +41,7 @@ namespace IReaper.Tests
             {
                 CourseFileDataManager.InitFileData(ref files[i]);
                 files[i].Storage.RootPath = "";
-                files[i].FileName = "1005_" + files[i].FileType;
+                files[i].FileName = "1006_" + files[i].FileType;
                 Directory.CreateDirectory(files[i].RootPath);
                 File.WriteAllText(files[i].FilePath, files[i].FileType.ToString());
                 CourseFileDataManager.ApplyNewStorage(ref files[i].Storage);
@@ -59,7 +66,7 @@ namespace IReaper.Tests
             CourseFileData[] files = DownloadedFiles();
             string export = TestEnvironment.NewFolder("export");
             Transfer(files, OperationType.Copy, export, (PathPolicyType)Settings.Default.PathPolicy);
-            Assert.True(File.Exists(Path.Combine(export, course.Headline, "1005_Zune")));
+            Assert.True(File.Exists(Path.Combine(export, course.Headline, "1006_Zune")));
 
             UseNewRoot("import");
             foreach (CourseFileData file in files)

@@ -16,7 +16,7 @@ namespace IReaper.Tests
         static Legacy.Course OldCourse(string id, Legacy.RunningStatue state, Legacy.LifetimePosition lifetime, long read)
         {
             Legacy.Course old = new Legacy.Course { id = id, headline = id };
-            old.video = new Legacy.CourseFileData { course = old, taskRoot = "Webcasts", fileName = id + ".wmv", filetype = Legacy.TaskType.Video, readSize = read, totalSize = 5000, runningState = state, lifetime = lifetime };
+            old.video = new Legacy.CourseFileData { course = old, taskRoot = "Webcasts", fileName = id + ".wmv", filetype = Legacy.TaskType.Video, remotepath = TestEnvironment.Course(id).Video.RemotePath, readSize = read, totalSize = 5000, runningState = state, lifetime = lifetime };
             old.code = new Legacy.CourseFileData { course = old, filetype = Legacy.TaskType.Code };
             return old;
         }
@@ -28,6 +28,8 @@ namespace IReaper.Tests
             string folder = TestEnvironment.NewFolder("recovery");
             Settings.Default.RootPath = folder;
             CourseFileDataManager.OpenRecordFile();
+            CourseFileDataManager.LoadAllData();
+            TestEnvironment.ResetFiles();
             Directory.CreateDirectory(Path.Combine(folder, "Webcasts"));
             File.WriteAllText(Path.Combine(folder, "Webcasts", "1003.wmv"), "video");
             Legacy.CoursesCollection courses = new Legacy.CoursesCollection();

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -48,12 +49,21 @@ namespace IReaper.Tests
             File.WriteAllText(catalogue, File.ReadAllText(catalogue).Replace("空间数据库数据。", "空间数据库数据（更新）。"));
             File.SetLastWriteTimeUtc(catalogue, DateTime.UtcNow.AddMinutes(1));
 
+            bool refreshed = false;
+            PropertyChangedEventHandler views = delegate(object sender, PropertyChangedEventArgs e) { refreshed |= e.PropertyName == "CourseOutlineView"; };
+            Core.CoreData.PropertyChanged += views;
             ManualResetEvent done = new ManualResetEvent(false);
             SynchorizeDataWork work = new SynchorizeDataWork();
             work.RunWorkerCompleted += delegate { done.Set(); };
             work.RunWorkerAsync(new EmptyStatusStrip());
-            Assert.True(done.WaitOne(30000));
+            // The outline's tree, if a test made one on this thread, is rebuilt through its queue.
+            for (int i = 0; i < 600 && !done.WaitOne(50); i++)
+            {
+                Application.DoEvents();
+            }
+            Core.CoreData.PropertyChanged -= views;
             Assert.Contains("（更新）", TestEnvironment.Course("1009").Description);
+            Assert.True(refreshed);
         }
 
         [Fact]

@@ -138,6 +138,25 @@ namespace IReaper.Tests
             catalogueLoaded = true;
         }
 
+        /// <summary>
+        /// Puts every file of the catalogue back to its created state, unnamed and unplaced, for
+        /// tests that download or convert files other tests have touched.
+        /// </summary>
+        public static void ResetFiles()
+        {
+            LoadCatalogue();
+            foreach (Course course in CourseDataManager.AllCourses)
+            {
+                foreach (IReaper.FileData.CourseFileData file in new[] { course.PPT, course.Video, course.Code, course.QA, course.MP3, course.MP4, course.WMV })
+                {
+                    if (file == null) continue;
+                    IReaper.FileData.CourseFileData reset = file;
+                    IReaper.FileData.CourseFileDataManager.InitFileData(ref reset);
+                    reset.Storage.RootPath = "";
+                }
+            }
+        }
+
         public static Course Course(string id)
         {
             LoadCatalogue();

@@ -47,6 +47,8 @@ namespace IReaper.Statues
             {
                 CourseXmlParser.LoadXml();
                 CourseFileDataManager.DispathStorage();
+                // As at the start, the views are rebuilt from the new catalogue.
+                Command.CommandManager.GetCommand(Command.CommandFamily.Command_RefreshTreeNode).Execute(this, null);
             }
         }
 
