@@ -1,8 +1,9 @@
 extern alias Recovery;
 
+using System;
+using System.Diagnostics;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
-using System.Windows.Forms;
 using IReaper.CourseData;
 using IReaper.FileData;
 using IReaper.Properties;
@@ -26,9 +27,6 @@ namespace IReaper.Tests
         {
             Course done = TestEnvironment.Course("1003"), running = TestEnvironment.Course("1008");
             string folder = TestEnvironment.NewFolder("recovery");
-            Settings.Default.RootPath = folder;
-            CourseFileDataManager.OpenRecordFile();
-            CourseFileDataManager.LoadAllData();
             TestEnvironment.ResetFiles();
             Directory.CreateDirectory(Path.Combine(folder, "Webcasts"));
             File.WriteAllText(Path.Combine(folder, "Webcasts", "1003.wmv"), "video");
@@ -40,12 +38,19 @@ namespace IReaper.Tests
                 new BinaryFormatter().Serialize(stream, courses);
             }
 
-            Application.Run(new Legacy.ProgressFileDialogBase(folder));
+            // Started as RestoreOldRecordTask starts it: a process of its own, with an event name and the folder.
+            using (Process recovery = Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IReaper.exe"), Guid.NewGuid() + " \"" + folder + "\""))
+            {
+                bool exited = recovery.WaitForExit(60000);
+                if (!exited) recovery.Kill();
+                Assert.True(exited);
+            }
             Assert.False(File.Exists(Path.Combine(folder, ".data")));
             Assert.True(File.Exists(Path.Combine(folder, ".data.back")));
             // The code files never started, so only the two videos get a record.
             Assert.Equal(2L * sizeof(CourseFileDataStorage), new FileInfo(Path.Combine(folder, ".record")).Length);
 
+            Settings.Default.RootPath = folder;
             CourseFileDataManager.OpenRecordFile();
             CourseFileDataManager.LoadAllData();
             CourseFileDataManager.DispathStorage();
