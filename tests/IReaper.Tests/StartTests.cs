@@ -1,9 +1,10 @@
 using System;
-using System.ComponentModel;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using IReaper.Command;
 using IReaper.CourseData;
 using IReaper.FileData;
 using IReaper.Initializer;
@@ -46,24 +47,55 @@ namespace IReaper.Tests
         {
             string catalogue = TestEnvironment.StartServer();
             new CheckInfoXMLTask { InitManager = new IStatusStripIInitBridege() }.Invoke();
-            File.WriteAllText(catalogue, File.ReadAllText(catalogue).Replace("空间数据库数据。", "空间数据库数据（更新）。"));
+            string original = File.ReadAllText(catalogue);
+            File.WriteAllText(catalogue, original.Replace("空间数据库数据。", "空间数据库数据（更新）。").Replace("</Courses>", "<R><newsID>1013</newsID><headline>分析机</headline><description>分析机的笔记。</description><url>courses/1013.html</url>"
+                + "<a attCatID=\"speaker\" attValue=\"Ada Lovelace\" /><a attCatID=\"date\" attValue=\"2009-02-10T10:00:00\" />"
+                + "<a attCatID=\"slides\" attValue=\"1\" /></R></Courses>"));
             File.SetLastWriteTimeUtc(catalogue, DateTime.UtcNow.AddMinutes(1));
-
-            bool refreshed = false;
-            PropertyChangedEventHandler views = delegate(object sender, PropertyChangedEventArgs e) { refreshed |= e.PropertyName == "CourseOutlineView"; };
-            Core.CoreData.PropertyChanged += views;
-            ManualResetEvent done = new ManualResetEvent(false);
-            SynchorizeDataWork work = new SynchorizeDataWork();
-            work.RunWorkerCompleted += delegate { done.Set(); };
-            work.RunWorkerAsync(new EmptyStatusStrip());
-            // The outline's tree, if a test made one on this thread, is rebuilt through its queue.
-            for (int i = 0; i < 600 && !done.WaitOne(50); i++)
+            CommandManager.GetCommand(CommandFamily.Command_RefreshTreeNode).Execute(null, null);
+            CourseProcessEventHandler parsed = null;
+            using (CourseOutlinePanel outline = new CourseOutlinePanel())
+            using (CoursesPanel panel = new CoursesPanel())
+            try
             {
+                DataGridView grid = (DataGridView)panel.Controls.Find("allCourseDataGridView", true)[0];
+                panel.Show();
+                outline.Controls.Find("treeView", true)[0].CreateControl();
+                Core.CoreData[CoreDataType.CourseOutlineView] = ((Dictionary<string, TreeNode>)Core.CoreData[CoreDataType.CourseOutlineViewAllData])["Last"];
+                // The lists the grid shows change off its thread only while it is unbound.
+                object boundWhileParsing = grid.DataSource;
+                parsed = delegate { boundWhileParsing = grid.DataSource; };
+                CourseXmlParser.OnCourseAdded += parsed;
+                ManualResetEvent done = new ManualResetEvent(false);
+                SynchorizeDataWork work = new SynchorizeDataWork();
+                work.RunWorkerCompleted += delegate { done.Set(); };
+                work.RunWorkerAsync(new EmptyStatusStrip());
+                // The grid and the outline are filled again through their queue.
+                for (int i = 0; i < 600 && !done.WaitOne(50); i++)
+                {
+                    Application.DoEvents();
+                }
                 Application.DoEvents();
+                Assert.Contains("（更新）", TestEnvironment.Course("1009").Description);
+                Assert.Null(boundWhileParsing);
+                Assert.Contains(TestEnvironment.Course("1013"), (CourseCollection)grid.DataSource);
             }
-            Core.CoreData.PropertyChanged -= views;
-            Assert.Contains("（更新）", TestEnvironment.Course("1009").Description);
-            Assert.True(refreshed);
+            finally
+            {
+                CourseXmlParser.OnCourseAdded -= parsed;
+                // Other tests count the catalogue's twelve courses.
+                Core.CoreData[CoreDataType.CourseOutlineView] = null;
+                Core.CoreData[CoreDataType.Courses] = null;
+                File.WriteAllText(catalogue, original);
+                File.SetLastWriteTimeUtc(catalogue, DateTime.UtcNow.AddMinutes(2));
+                new CheckInfoXMLTask { InitManager = new IStatusStripIInitBridege() }.Invoke();
+                Course added;
+                if (CourseDataManager.AllCourses.KeydList.TryGetValue("1013", out added))
+                {
+                    CourseDataManager.AllCourses.Remove(added);
+                    CourseDataManager.LatestCourses.Remove(added);
+                }
+            }
         }
 
         [Fact]

@@ -45,6 +45,13 @@ namespace IReaper.Statues
             if (task.ResultObject != null
                 && task.ResultObject.ToString() == "Modified")
             {
+                // The grid is unbound on its own thread before the parser changes the lists it may
+                // show; the views rebuilt below bind it again.
+                System.Windows.Forms.TreeNode shown = Core.CoreData[CoreDataType.CourseOutlineView] as System.Windows.Forms.TreeNode;
+                if (shown != null && shown.TreeView != null && shown.TreeView.InvokeRequired)
+                {
+                    shown.TreeView.Invoke(new System.Threading.ThreadStart(delegate { Core.CoreData[CoreDataType.Courses] = null; }));
+                }
                 CourseXmlParser.LoadXml();
                 CourseFileDataManager.DispathStorage();
                 // As at the start, the views are rebuilt from the new catalogue.

@@ -120,8 +120,9 @@ namespace IReaper.CourseData
             // base.Clear does not go through RemoveItem, so NotifyRemove is not raised and dic has
             // to be cleared here.
             base.Clear();
+            // A Reset: a grid bound to the list fails on a deleted item at index -1.
             base.OnListChanged(
-               new ListChangedEventArgs(ListChangedType.ItemDeleted, -1));
+               new ListChangedEventArgs(ListChangedType.Reset, -1));
             if (dic != null)
                 dic.Clear();
         }
