@@ -1,7 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using IReaper.Command;
+using IReaper.Common;
 using IReaper.CourseData;
 using Xunit;
 
@@ -86,6 +90,41 @@ namespace IReaper.Tests
                 Assert.Equal(new[] { "1002", "1005", "1009" }, grid.Rows.Cast<DataGridViewRow>().Select(r => ((Course)r.DataBoundItem).Id).OrderBy(id => id));
                 query.Clear();
                 Assert.Equal(9, grid.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void ARightClickOnARowOpensItsCourseMenuAndProperties()
+        {
+            using (CoursesPanel panel = new CoursesPanel())
+            {
+                DataGridView grid = Find<DataGridView>(panel, "allCourseDataGridView");
+                panel.Show();
+                Core.CoreData[CoreDataType.Courses] = CourseDataManager.AllCourses;
+                Rectangle row = grid.GetRowDisplayRectangle(2, false);
+                IntPtr at = (IntPtr)(((row.Top + row.Height / 2) << 16) | (row.Left + 40));
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x204, (IntPtr)2, at) });
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x205, IntPtr.Zero, at) });
+                CourseDataGridViewContextMenu menu = (CourseDataGridViewContextMenu)grid.ContextMenuStrip;
+                Assert.True(menu.Visible);
+                Course course = (Course)grid.Rows[2].DataBoundItem;
+                Assert.Same(course, menu.ContextCourse);
+
+                string shown = null;
+                Timer timer = new Timer { Interval = 50 };
+                timer.Tick += delegate
+                {
+                    foreach (CourseProperties properties in Application.OpenForms.OfType<CourseProperties>().ToArray())
+                    {
+                        shown = properties.Text;
+                        properties.Close();
+                    }
+                };
+                timer.Start();
+                menu.Items["toolStripMenuItemProperty"].PerformClick();
+                timer.Stop();
+                Assert.Equal(course.Headline, shown);
             }
         }
 

@@ -191,6 +191,15 @@ namespace IReaper.CourseData
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
+            // Mono never asks for a cell's menu, so the menu picked for the cell under a right
+            // click becomes the grid's own, which opens on release (Windows opens the cell's once).
+            if (e.Button == MouseButtons.Right)
+            {
+                HitTestInfo hit = HitTest(e.X, e.Y);
+                DataGridViewCellContextMenuStripNeededEventArgs args = new DataGridViewCellContextMenuStripNeededEventArgs(hit.ColumnIndex, hit.RowIndex);
+                OnCellContextMenuStripNeeded(args);
+                ContextMenuStrip = args.ContextMenuStrip;
+            }
             // A drag is armed only while at least one row is selected.
             if (SelectedRows.Count == 0)
             {
