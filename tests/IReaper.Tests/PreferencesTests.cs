@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
+using IReaper.CommonGui;
 using IReaper.Configurations;
+using IReaper.CourseData;
+using IReaper.FileData;
 using IReaper.Net;
 using IReaper.Properties;
 using Xunit;
@@ -100,12 +103,40 @@ namespace IReaper.Tests
         [Fact]
         public void NewDownloadFolderIsCreatedAndTakesTheRecords()
         {
+            TestEnvironment.ResetFiles();
+            Settings.Default.RootPath = TestEnvironment.NewFolder("old-root");
+            CourseFileDataManager.LoadAllData();
+            Course finished = TestEnvironment.Course("1001"), recorded = TestEnvironment.Course("1002");
+            CourseFileData slides = finished.PPT;
+            slides.FileName = "1001_slides.ppt";
+            Directory.CreateDirectory(slides.RootPath);
+            string oldFile = slides.FilePath;
+            File.WriteAllText(oldFile, "slides");
+            CourseFileDataManager.ApplyNewStorage(ref slides.Storage);
+            slides.LifetimeStatue = LifetimePosition.DownloadProcessed;
+            slides.RunState = RunningStatue.Finished;
+            CourseFileData qa = new CourseFileData(recorded) { FileType = FileType.QA, RemotePath = recorded.QA.RemotePath };
+            qa.Storage.LifetimeStatue = LifetimePosition.Downloading;
+            qa.Storage.RunState = RunningStatue.Stopped;
             string folder = Path.Combine(TestEnvironment.NewFolder("preferences"), "downloads");
+            Directory.CreateDirectory(folder);
+            CourseFileDataManager.GenerateRecordFile(new[] { qa }, Path.Combine(folder, ".record"));
+
             Find<TextBox>("textBoxPath").Text = folder;
             ClickOK();
-
-            Assert.Equal(folder, Settings.Default.RootPath);
-            Assert.True(File.Exists(Path.Combine(folder, ".record")));
+            try
+            {
+                Assert.Equal(folder, Settings.Default.RootPath);
+                Core.CoreData[CoreDataType.SelectedCourses] = new CourseCollection(CourseCollectionType.Common) { finished };
+                ButtonStatuMonitor.DataType = CoreDataType.SelectedCourses;
+                Assert.False(ButtonStatuMonitor.CanOpen);
+                Assert.True(File.Exists(oldFile));
+                Assert.Equal(RunningStatue.Stopped, recorded.QA.RunState);
+            }
+            finally
+            {
+                TestEnvironment.ResetFiles();
+            }
         }
 
         [Fact]

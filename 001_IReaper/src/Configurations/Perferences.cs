@@ -73,8 +73,13 @@ namespace IReaper.Configurations
             if (DialogResult == DialogResult.OK)
             {
                 // Copy first, then save. A setting missing from CopySettings is never saved.
+                string root = Settings.Default.RootPath;
                 CopySettings(currentSettings, Settings.Default);
                 Settings.Default.Save();
+                if (root != Settings.Default.RootPath)
+                {
+                    FileMonitor.ReloadRecords();
+                }
             }
             base.OnClosed(e);
         }

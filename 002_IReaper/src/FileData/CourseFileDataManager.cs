@@ -283,6 +283,11 @@ namespace IReaper.FileData
 
             allstorage.Clear();
             keyList.Clear();
+            // Free slots of a record file read before are no slots of this one.
+            lock (storageRecycleQueue)
+            {
+                storageRecycleQueue.Clear();
+            }
             recordFile.Position = 0;
             CourseFileDataStorage temp;
             CourseFileDataStorage* temp2 = stackalloc CourseFileDataStorage[1];
