@@ -1,4 +1,6 @@
 using System.ComponentModel;
+using System.Threading;
+using System.Windows.Forms;
 using IReaper.Initializer;
 using IReaper.Statues;
 using IReaper.Properties;
@@ -47,10 +49,10 @@ namespace IReaper.Statues
             {
                 // The grid is unbound on its own thread before the parser changes the lists it may
                 // show; the views rebuilt below bind it again.
-                System.Windows.Forms.TreeNode shown = Core.CoreData[CoreDataType.CourseOutlineView] as System.Windows.Forms.TreeNode;
+                TreeNode shown = Core.CoreData[CoreDataType.CourseOutlineView] as TreeNode;
                 if (shown != null && shown.TreeView != null && shown.TreeView.InvokeRequired)
                 {
-                    shown.TreeView.Invoke(new System.Threading.ThreadStart(delegate { Core.CoreData[CoreDataType.Courses] = null; }));
+                    shown.TreeView.Invoke(new ThreadStart(delegate { Core.CoreData[CoreDataType.Courses] = null; }));
                 }
                 CourseXmlParser.LoadXml();
                 CourseFileDataManager.DispathStorage();
