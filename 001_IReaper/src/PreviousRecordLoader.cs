@@ -33,10 +33,12 @@ namespace IReaper
 					CourseDataManager.Courses = formatter.Deserialize(stream)
 						as CoursesCollection;
 			}
-			catch
+			catch(Exception ex)
 			{
 				if(stream != null)
 					GC.SuppressFinalize(stream);
+				MessageBox.Show(ex.Message);
+				return;
 			}
 			finally
 			{

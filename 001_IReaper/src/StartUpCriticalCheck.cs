@@ -127,8 +127,7 @@ namespace IReaper
                 {
                     try
                     {
-                        // A non-numeric port throws; the message is shown and the remaining
-                        // settings are still saved with the old proxy selector.
+                        // A non-numeric port throws; the message is shown and nothing is saved.
                         int port = int.Parse(textBoxPort.Text);
 
                         Uri proxyUri = null;
@@ -150,6 +149,7 @@ namespace IReaper
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
+                        return;
                     }
 
 

@@ -11,6 +11,7 @@ namespace IReaper
 
         protected override void Dispose(bool disposing)
         {
+            Core.CoreData.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(CoreData_PropertyChanged);
             if (disposing && components != null)
             {
                 components.Dispose();

@@ -77,6 +77,20 @@ namespace IReaper.Tests
         }
 
         [Fact]
+        public void ACellChosenInACourseGridSelectsItsCourse()
+        {
+            using (Form form = new Form())
+            using (CourseDataGridView grid = new CourseDataGridView())
+            {
+                form.Controls.Add(grid);
+                form.Show();
+                Core.CoreData[CoreDataType.Courses] = CourseDataManager.AllCourses;
+                grid.CurrentCell = grid.Rows[2].Cells[1];
+                Assert.Equal(new[] { grid.Rows[2].DataBoundItem }, (CourseCollection)Core.CoreData[CoreDataType.SelectedCourses]);
+            }
+        }
+
+        [Fact]
         public void ASearchNarrowsTheGridAndClearingRestoresIt()
         {
             using (CoursesPanel panel = new CoursesPanel())

@@ -98,6 +98,57 @@ namespace IReaper.Tests
             }
         }
 
+        class RecordingStrip : EmptyStatusStrip, IiReaperStatusStrip
+        {
+            public readonly List<int> Percentages = new List<int>();
+            int IiReaperStatusStrip.Percentage { set { lock (Percentages) Percentages.Add(value); } }
+        }
+
+        [Fact]
+        public void ProgressAJobReportsReachesItsStrip()
+        {
+            RecordingStrip strip = new RecordingStrip();
+            Func<bool> shown = () => { lock (strip.Percentages) return strip.Percentages.Contains(40); };
+            AsyncWork work = new AsyncWork();
+            // The job waits for its progress to be shown while it still runs.
+            work.DoWork += delegate { work.ReportProgress(40); SpinWait.SpinUntil(shown, 5000); };
+            work.RunWorkerAsync(strip);
+            for (int i = 0; i < 300 && !shown(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(shown());
+        }
+
+        [Fact]
+        public void TheCourseGridIsUnboundBeforeAParseOffItsThread()
+        {
+            using (CoursesPanel panel = new CoursesPanel())
+            {
+                DataGridView grid = (DataGridView)panel.Controls.Find("allCourseDataGridView", true)[0];
+                panel.Show();
+                Core.CoreData[CoreDataType.Courses] = CourseDataManager.AllCourses;
+                object boundBeforeParsing = grid.DataSource;
+                EventHandler before = delegate { boundBeforeParsing = grid.DataSource; };
+                CourseXmlParser.OnBeforeCourseAdded += before;
+                try
+                {
+                    Thread parse = new Thread(CourseXmlParser.LoadXml);
+                    parse.Start();
+                    while (!parse.Join(50))
+                    {
+                        Application.DoEvents();
+                    }
+                }
+                finally
+                {
+                    CourseXmlParser.OnBeforeCourseAdded -= before;
+                }
+                Assert.Null(boundBeforeParsing);
+            }
+        }
+
         [Fact]
         public void StartUpCheckCreatesTheFolderAndSavesTheProxy()
         {
@@ -123,8 +174,10 @@ namespace IReaper.Tests
                 check.Show();
                 Fill(check, "textBoxPort", "port");
                 var texts = TestEnvironment.AnswerMessageBoxes(() => ((Button)check.Controls.Find("applyBtn", true)[0]).PerformClick());
-                Assert.Equal(2, texts.Count);
-                Assert.Equal(Resources.Updated, texts[1]);
+                // The parse error alone is shown; nothing is saved and the dialog stays open.
+                Assert.DoesNotContain(Resources.Updated, Assert.Single(texts));
+                Assert.True(check.Visible);
+                check.Close();
                 Assert.Equal("http://localhost:3128/", Settings.Default.ProxyURI);
             }
             finally

@@ -25,7 +25,7 @@ namespace IReaper.Command
                 command.Execute(this, sub.Feed);
                 RSSManager.SaveFeedList();
             }
-            
+            sub.Dispose();
         }
 
         public override CommandFamily Family

@@ -15,6 +15,7 @@ namespace IReaper.CommonGui
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
+            Core.CoreData.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(CoreComponent_PropertyChanged);
             if (disposing && (components != null))
             {
                 components.Dispose();

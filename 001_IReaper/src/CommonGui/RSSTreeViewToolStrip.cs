@@ -192,6 +192,7 @@ namespace IReaper.CommonGui
 
         protected override void Dispose(bool disposing)
         {
+            Core.CoreData.PropertyChanged -= new PropertyChangedEventHandler(CoreData_PropertyChanged);
             if (disposing && (components != null))
             {
                 components.Dispose();

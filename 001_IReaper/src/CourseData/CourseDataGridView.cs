@@ -43,6 +43,7 @@ namespace IReaper.CourseData
             InitializeComponent();
             collection = new CourseCollection(CourseCollectionType.LocalCourse);
             Core.CoreData.PropertyChanged += new PropertyChangedEventHandler(CoreData_PropertyChanged);
+            CourseXmlParser.OnBeforeCourseAdded += new EventHandler(BeforeCourseAdded);
         }
        
         protected override void OnSelectionChanged(EventArgs e)
@@ -89,9 +90,9 @@ namespace IReaper.CourseData
         {
             if (this.InvokeRequired)
             {
-                // The event can arrive off the UI thread. BeginInvoke reposts the call without
-                // blocking the caller.
-                this.BeginInvoke((ThreadStart)(delegate()
+                // The event can arrive off the UI thread. Invoke waits for the grid's thread, so
+                // the grid is unbound before the parser goes on.
+                this.Invoke((ThreadStart)(delegate()
                 {
                     BeforeCourseAdded(sender, e);
                 }));
@@ -261,7 +262,7 @@ namespace IReaper.CourseData
             this.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
             this.ReadOnly = true;
             this.RowTemplate.Height = 18;
-            this.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;
+            this.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             ((System.ComponentModel.ISupportInitialize)(this.courseBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this)).EndInit();
             this.ResumeLayout(false);
@@ -272,6 +273,13 @@ namespace IReaper.CourseData
 
         protected override void Dispose(bool disposing)
         {
+            Core.CoreData.PropertyChanged -= new PropertyChangedEventHandler(CoreData_PropertyChanged);
+            CourseXmlParser.OnBeforeCourseAdded -= new EventHandler(BeforeCourseAdded);
+            // No longer told when CoreData unbinds it, the grid lets go of the list it shows.
+            if (disposing)
+            {
+                this.DataSource = null;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -45,11 +45,11 @@ namespace IReaper.Statues
         }
         protected override void OnDoWork(DoWorkEventArgs e)
         {
-            // Status is captured only after the DoWork handlers return, so it is still unset while
-            // they run.
-            base.OnDoWork(e);
-
+            // Status is captured before the DoWork handlers run, so progress they report reaches
+            // the strip.
             status = e.Argument as IiReaperStatusStrip;
+
+            base.OnDoWork(e);
         }
         protected override void OnProgressChanged(ProgressChangedEventArgs e)
         {

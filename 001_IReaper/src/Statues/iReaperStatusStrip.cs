@@ -124,17 +124,17 @@ namespace IReaper.Statues
         {
             // While a job is running, new work is queued and started later from EndAsyncWork. Its
             // completion handler is attached only when it actually starts.
-            if (isBusy)
+            lock (timeConsumingTaskQueue)
             {
-                lock (timeConsumingTaskQueue)
+                if (isBusy)
                 {
                     timeConsumingTaskQueue.Enqueue(Work);
+                    return;
                 }
-                return;
+                isBusy = true;
             }
             // Each job, as it completes, starts the next queued one.
             Work.RunWorkerCompleted += new RunWorkerCompletedEventHandler(EndAsyncWork);
-            isBusy = true;
             Work.RunWorkerAsync(this);            
         }
 
@@ -143,9 +143,9 @@ namespace IReaper.Statues
             AsyncWork Work;
             // Busy is cleared first so that the BeginAsyncWork call below starts the dequeued job
             // instead of queueing it again.
-            isBusy = false;
             lock (timeConsumingTaskQueue)
             {
+                isBusy = false;
                 if (timeConsumingTaskQueue.Count > 0)
                 {
                     Work = timeConsumingTaskQueue.Dequeue();
