@@ -45,7 +45,7 @@ namespace IReaper
             }
             else if (objLeft != null && !objLeft.Equals(objRight))
             {
-                iRet = objLeft.ToString().CompareTo(objRight.ToString());
+                iRet = objLeft.ToString().CompareTo(objRight == null ? null : objRight.ToString());
             }
 
             if (m_direction == ListSortDirection.Ascending)

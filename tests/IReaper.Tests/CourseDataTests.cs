@@ -1,7 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using IReaper.CourseData;
 using IReaper.FileData;
+using IReaper.Initializer;
 using Xunit;
 
 namespace IReaper.Tests
@@ -31,6 +34,32 @@ namespace IReaper.Tests
             Assert.Null(course.Video);
             Assert.Equal(FileType.Zune, TestEnvironment.Course("1003").WMV.FileType);
             Assert.Equal(0f, TestEnvironment.Course("1007").Rate);
+        }
+
+        [Fact]
+        public void ACourseWithoutMaterialsFromTheLastMonthIsNewAndAnAttributeWithoutValueIsEmpty()
+        {
+            string original = File.ReadAllText(CheckInfoXMLTask.InfoXmlPath);
+            try
+            {
+                File.WriteAllText(CheckInfoXMLTask.InfoXmlPath, original.Replace("</Courses>", "<R><newsID>1014</newsID><headline>上周的课程</headline><description>资料尚未发布。</description><url>courses/1014.html</url>"
+                    + "<a attCatID=\"level\" /><a attCatID=\"date\" attValue=\"" + DateTime.Now.AddDays(-7).ToString("s") + "\" /></R></Courses>"));
+                CourseXmlParser.LoadXml();
+                Course course = TestEnvironment.Course("1014");
+                Assert.Equal("", course.Level);
+                Assert.Contains(course, CourseDataManager.NewCourses);
+            }
+            finally
+            {
+                File.WriteAllText(CheckInfoXMLTask.InfoXmlPath, original);
+                CourseXmlParser.LoadXml();
+                Course added;
+                if (CourseDataManager.AllCourses.KeydList.TryGetValue("1014", out added))
+                {
+                    CourseDataManager.AllCourses.Remove(added);
+                    CourseDataManager.NewCourses.Remove(added);
+                }
+            }
         }
 
         [Fact]

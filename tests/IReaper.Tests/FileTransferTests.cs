@@ -51,10 +51,10 @@ namespace IReaper.Tests
             return files;
         }
 
-        static void Transfer(CourseFileData[] files, OperationType operation, string folder, PathPolicyType policy)
+        static void Transfer(CourseFileData[] files, OperationType operation, string folder, PathPolicyType policy, bool overwrite = true)
         {
             ManualResetEvent done = new ManualResetEvent(false);
-            TransferFileWork work = new TransferFileWork(files, operation, true, folder, policy);
+            TransferFileWork work = new TransferFileWork(files, operation, overwrite, folder, policy);
             work.RunWorkerCompleted += delegate { done.Set(); };
             work.RunWorkerAsync(new EmptyStatusStrip());
             Assert.True(done.WaitOne(30000));
@@ -101,6 +101,21 @@ namespace IReaper.Tests
             }
             CourseFileDataManager.LoadAllData();
             Assert.All(CourseFileDataManager.AllStorage, s => Assert.Equal(Path.Combine(course.Speaker, course.Headline), s.RootPath));
+        }
+
+        [Fact]
+        public void OrganizingKeepsFilesInPlaceAndWithoutOverwriteAFileAtTheTarget()
+        {
+            CourseFileData[] files = DownloadedFiles();
+            Transfer(files, OperationType.Move, Settings.Default.RootPath, (PathPolicyType)Settings.Default.PathPolicy);
+            Assert.All(files, f => Assert.Equal(f.FileType.ToString(), File.ReadAllText(f.FilePath)));
+
+            string target = Path.Combine(Settings.Default.RootPath, course.Speaker, course.Headline, files[0].FileName);
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.WriteAllText(target, "kept");
+            Transfer(files, OperationType.Move, Settings.Default.RootPath, PathPolicyType.Speaker, false);
+            Assert.Equal("kept", File.ReadAllText(target));
+            Assert.Equal(files[0].FileType.ToString(), File.ReadAllText(files[0].FilePath));
         }
 
         [Fact]

@@ -47,6 +47,24 @@ namespace IReaper.Tests
         }
 
         [Fact]
+        public void ASlotHoldingADuplicateRecordTakesARecordFromAboveTheBoundary()
+        {
+            Course course = TestEnvironment.Course("1004");
+            CourseFileData ppt = course.PPT, code = course.Code, mp3 = course.MP3;
+            CourseFileDataManager.ApplyNewStorage(ref ppt.Storage);
+            CourseFileDataManager.ApplyNewStorage(ref code.Storage);
+            CourseFileDataManager.ApplyNewStorage(ref mp3.Storage);
+            CourseFileDataStorage duplicate = ppt.Storage;
+            duplicate.Index = Size;
+            CourseFileDataManager.WriteCourseFileDataStorage(duplicate);
+
+            CourseFileDataManager.LoadAllData();
+            CourseFileDataManager.LoadAllData();
+            Assert.Equal(2L * Size, RecordLength());
+            Assert.Contains(CourseFileDataManager.AllStorage, s => s.Type == FileType.MP3 && s.Index == Size);
+        }
+
+        [Fact]
         public void LoadedRecordsAreCheckedAndDispatched()
         {
             Course course = TestEnvironment.Course("1001");

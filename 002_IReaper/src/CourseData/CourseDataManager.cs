@@ -83,7 +83,7 @@ namespace IReaper.CourseData
             // A course parsed before is not added again, so the new ones are gathered from all.
             foreach (Course course in courses)
             {
-                if (course.Time > DateTime.Now && Course.IsNewCourse(course))
+                if (course.Time > DateTime.Now - OneMonthTimeSpan && Course.IsNewCourse(course))
                     newcourses.Add(course);
             }
             Core.CoreData[CoreDataType.CoursesOverlayCreated] = true;
@@ -187,8 +187,9 @@ namespace IReaper.CourseData
                 return;
             courses.Add(course);
 
-            // Only courses dated later than now that also count as new are listed as new.
-            if (course.Time > DateTime.Now && Course.IsNewCourse(course))
+            // Only courses dated within the last month or later that also count as new are listed
+            // as new.
+            if (course.Time > DateTime.Now - OneMonthTimeSpan && Course.IsNewCourse(course))
             {
                 newcourses.Add(course);
             }

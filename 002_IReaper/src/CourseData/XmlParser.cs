@@ -126,8 +126,9 @@ namespace IReaper.CourseData
             while (xReader.ReadToNextSibling("a"))
             {
                 keyID = xReader.GetAttribute("attCatID").Trim();
-                string v = xReader.GetAttribute("attValue").Trim();
+                string v = xReader.GetAttribute("attValue");
                 if (v == null) v = "";
+                v = v.Trim();
                 switch (keyID)
                 {
                     case "level":

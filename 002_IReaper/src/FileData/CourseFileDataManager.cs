@@ -270,9 +270,9 @@ namespace IReaper.FileData
         }
 
         /// <summary>
-        /// Rebuilds the in-memory index from the record file: slots with an empty ID go to the
-        /// recycle queue, duplicate hashes are dropped, then the file is compacted and interrupted
-        /// states are normalised.
+        /// Rebuilds the in-memory index from the record file: slots with an empty ID or a duplicate
+        /// hash go to the recycle queue, then the file is compacted and interrupted states are
+        /// normalised.
         /// </summary>
         public static unsafe void LoadAllData()
         {
@@ -309,7 +309,7 @@ namespace IReaper.FileData
                     // record, e.g. after reading the third record Position is 3 * size, giving
                     // index 2 * size.
                     temp.Index = recordFile.Position - sizeof(CourseFileDataStorage);
-                    if (temp.ID.Length == 0) //如果无效存储, 加入队列
+                    if (temp.ID.Length == 0 || keyList.Contains(temp.GetHashCode())) //如果无效存储或重复记录, 加入队列
                     {
                         lock (storageRecycleQueue)
                         {

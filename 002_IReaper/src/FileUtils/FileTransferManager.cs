@@ -25,7 +25,7 @@ namespace IReaper.FileUtils
                 {
                     Directory.CreateDirectory(fullPath);
                 }
-                if (OperateOneFile(f, fullPath, true, operation))
+                if (OperateOneFile(f, fullPath, overwrite, operation))
                 {
                     // raise notification
                     if (onOneFileTransfered != null)

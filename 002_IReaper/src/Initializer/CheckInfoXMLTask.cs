@@ -162,7 +162,8 @@ namespace IReaper.Initializer
                         }
                         catch
                         {
-                            fsStream.Close();
+                            if (fsStream != null)
+                                fsStream.Close();
                             throw;
                         }
                         finally
@@ -207,6 +208,8 @@ namespace IReaper.Initializer
                     while (et < length)
                     {
                         Int32 leng = zipin.Read(readBuff, 0, readBuff.Length);
+                        if (leng <= 0)
+                            throw new EndOfStreamException();
                         output.Write(readBuff, 0, leng);
                         et += leng;
                     }

@@ -29,6 +29,8 @@ namespace IReaper.Initializer
                 if (rootArg.EndsWith("\\"))
                     rootArg += "\\";
                 Process proc = Process.Start(@".\Recovery\IReaper.exe", name + " \"" + rootArg + "\"");
+                if (proc != null)
+                    proc.Dispose();
                 InitManager.SetMessage(StringResources.BeginConvert);
                 if (handle.WaitOne(60 * 1000, false))
                 {
