@@ -36,12 +36,12 @@ namespace IReaper
         {
             if (e.PropertyName == CoreDataType.DockPanel.ToString())
             {
-                DockPanel _if_p = Core.CoreData[CoreDataType.DockPanel] as DockPanel;
+                DockPanel dockPanel = Core.CoreData[CoreDataType.DockPanel] as DockPanel;
                 // The panel is reassigned only when it differs, so an unchanged panel is not set
                 // again.
-                if (this.DockPanel != _if_p)
+                if (this.DockPanel != dockPanel)
                 {
-                    this.DockPanel = _if_p;
+                    this.DockPanel = dockPanel;
                     return;
                 }
             }

@@ -9,7 +9,7 @@ namespace IReaper.CourseData
     public class CourseCollection : SortableBindingList<Course>
     {
         #region Events
-        private NotifyBindingListItemRemoveEventHandler t;
+        private NotifyBindingListItemRemoveEventHandler notifyRemove;
        
         /// <summary>
         /// 当移除元素的时候触发该事件
@@ -21,12 +21,12 @@ namespace IReaper.CourseData
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                t += value;
+                notifyRemove += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                t -= value;
+                notifyRemove -= value;
             }
         }
         #endregion
@@ -130,7 +130,7 @@ namespace IReaper.CourseData
         {
             // Fires before the item is taken out, so NotifyRemove handlers can still read the
             // course at this index.
-            if (t != null) t(index);
+            if (notifyRemove != null) notifyRemove(index);
             Course course = this[index];
             // Keeps KeydList in step with the list; otherwise Contains would still find the Id and
             // Add would refuse to add the course again.

@@ -146,7 +146,7 @@ namespace IReaper.CourseData
             result.Sort();
 
             Int32 j1 = 0,j2=0;
-            List<Int32> pos = new List<Int32>();
+            List<Int32> matchedIds = new List<Int32>();
             for(int j =0 ;j < result.Count ;j++)
             {
                 Int32 id = result[j];
@@ -162,21 +162,21 @@ namespace IReaper.CourseData
                     }
                     else if (baseIDs[j1] == id)
                     {
-                        pos.Add(id);
+                        matchedIds.Add(id);
                         j2 = j1;
                         found = true;
                     }
                     j1++;
                 }
             }
-            var tmp = AllCourses.KeydList;
+            var allCourses = AllCourses.KeydList;
             
 
             CourseCollection col = new CourseCollection(baseCourses.Type);
-            foreach (var item in pos)
+            foreach (var item in matchedIds)
             {
                 Int32 t = item;
-                col.Add(tmp[t.ToString()]);
+                col.Add(allCourses[t.ToString()]);
             }
             return col;
         }

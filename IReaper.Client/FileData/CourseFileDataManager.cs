@@ -289,7 +289,7 @@ namespace IReaper.FileData
                 storageRecycleQueue.Clear();
             }
             recordFile.Position = 0;
-            CourseFileDataStorage temp;
+            CourseFileDataStorage storage;
             CourseFileDataStorage* temp2 = stackalloc CourseFileDataStorage[1];
             Byte* bPointer = (Byte*)temp2;
             Int32 byteRead = 0;
@@ -300,26 +300,26 @@ namespace IReaper.FileData
                 // A trailing partial record shorter than one slot is ignored.
                 if (byteRead == sizeof(CourseFileDataStorage))
                 {
-                    temp = new CourseFileDataStorage();
+                    storage = new CourseFileDataStorage();
                     fixed (byte* p = &readBuffer[0])
                     {
-                        temp = *(CourseFileDataStorage*)p;
+                        storage = *(CourseFileDataStorage*)p;
                     }
                     // The slot index is derived from the stream position, not stored in the
                     // record, e.g. after reading the third record Position is 3 * size, giving
                     // index 2 * size.
-                    temp.Index = recordFile.Position - sizeof(CourseFileDataStorage);
-                    if (temp.ID.Length == 0 || keyList.Contains(temp.GetHashCode())) //如果无效存储或重复记录, 加入队列
+                    storage.Index = recordFile.Position - sizeof(CourseFileDataStorage);
+                    if (storage.ID.Length == 0 || keyList.Contains(storage.GetHashCode())) //如果无效存储或重复记录, 加入队列
                     {
                         lock (storageRecycleQueue)
                         {
-                            storageRecycleQueue.Enqueue(temp.Index);
+                            storageRecycleQueue.Enqueue(storage.Index);
                         }
                     }
-                    else if (!keyList.Contains(temp.GetHashCode())) //如果不存在上记录，则添加
+                    else if (!keyList.Contains(storage.GetHashCode())) //如果不存在上记录，则添加
                     {
-                        allstorage.Add(temp);
-                        keyList.Add(temp.GetHashCode());
+                        allstorage.Add(storage);
+                        keyList.Add(storage.GetHashCode());
                     }
                 }
                 else if (byteRead == 0)
