@@ -108,7 +108,7 @@ namespace IReaper
                 //创建文件夹
                 try
                 {
-                    DirectoryInfo info = Directory.CreateDirectory(this.textBoxPath.Text);
+                    Directory.CreateDirectory(this.textBoxPath.Text);
                 }
                 catch (Exception ex)
                 {

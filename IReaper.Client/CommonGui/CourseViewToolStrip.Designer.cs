@@ -150,7 +150,6 @@ namespace IReaper.CommonGui
         }
         void UpdateButtonStatue()
         {
-            bool brt=Properties.Settings.Default.RemindAllNewCourse;
             ButtonStatuMonitor.DataType=CoreDataType.SelectedCourses;
                        
            

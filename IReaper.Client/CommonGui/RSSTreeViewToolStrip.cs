@@ -103,15 +103,12 @@ namespace IReaper.CommonGui
         /// </summary>
         private void UpdateComponentEnable()
         {
-            bool canRemoveFeed = false;
             bool activeItemValide = false;
 
             RSSTreeNode activeItem = Core.CoreData[CoreDataType.ActiveItem] as RSSTreeNode;
 
             if (activeItem != null)
             {
-                feedsFeed feed = activeItem.Feed;
-                canRemoveFeed = activeItem.CanRemove;
                 activeItemValide = true;
             }
 

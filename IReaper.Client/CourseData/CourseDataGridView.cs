@@ -177,8 +177,7 @@ namespace IReaper.CourseData
                 // payload is the SelectedRows collection.
                 if (rec != Rectangle.Empty && !rec.Contains(e.X, e.Y))
                 {
-                    DragDropEffects effect =
-                        DoDragDrop(
+                    DoDragDrop(
                         this.SelectedRows,
                         DragDropEffects.Copy | DragDropEffects.Move);
                 }

@@ -175,8 +175,7 @@ namespace IReaper.CourseData
             CourseCollection col = new CourseCollection(baseCourses.Type);
             foreach (var item in matchedIds)
             {
-                Int32 t = item;
-                col.Add(allCourses[t.ToString()]);
+                col.Add(allCourses[item.ToString()]);
             }
             return col;
         }

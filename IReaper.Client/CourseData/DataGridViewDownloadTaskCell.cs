@@ -43,7 +43,7 @@ namespace IReaper.CourseData
             int width = 0;
 
             width += 10;
-            pptImage = (Bitmap)(Image)IReaper.Properties.Resources.ResourceManager.GetObject("PPT_Small");
+            pptImage = (Bitmap)IReaper.Properties.Resources.ResourceManager.GetObject("PPT_Small");
             pptImage.MakeTransparent(Color.White);
             width += 20;
 

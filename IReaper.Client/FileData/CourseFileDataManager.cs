@@ -29,7 +29,7 @@ namespace IReaper.FileData
             allstorage = new List<CourseFileDataStorage>();
             keyList = new List<int>();
 
-            updateBuf = (CourseFileDataStorage*)(void*)Marshal.AllocHGlobal(sizeof(CourseFileDataStorage));
+            updateBuf = (CourseFileDataStorage*)Marshal.AllocHGlobal(sizeof(CourseFileDataStorage));
 
             uncompleted = new RunningCourseFileDataCollection(true);
             Core.CoreData[CoreDataType.DownloadFiles] = uncompleted;
@@ -290,17 +290,13 @@ namespace IReaper.FileData
             }
             recordFile.Position = 0;
             CourseFileDataStorage storage;
-            CourseFileDataStorage* temp2 = stackalloc CourseFileDataStorage[1];
-            Byte* bPointer = (Byte*)temp2;
             Int32 byteRead = 0;
-            Microsoft.Win32.SafeHandles.SafeFileHandle tmpHandle = recordFile.SafeFileHandle;
 
             while ((byteRead = recordFile.Read(readBuffer, 0, sizeof(CourseFileDataStorage))) > 0)
             {
                 // A trailing partial record shorter than one slot is ignored.
                 if (byteRead == sizeof(CourseFileDataStorage))
                 {
-                    storage = new CourseFileDataStorage();
                     fixed (byte* p = &readBuffer[0])
                     {
                         storage = *(CourseFileDataStorage*)p;

@@ -20,7 +20,6 @@ namespace IReaper.Net
         {
             if (e.SettingName == "ProxySelector")
             {
-                Settings setting = Settings.Default;
                 SetProxy((ProxySelector)e.NewValue);
             }
         }
