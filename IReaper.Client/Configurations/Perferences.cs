@@ -6,6 +6,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using IReaper.Net;
 using IReaper.PathManager;
@@ -109,9 +110,9 @@ namespace IReaper.Configurations
 
         private void LoadConnections()
         {
-            // -1 means no timeout. Stored values are milliseconds and shown as whole seconds, so
-            // 30000 shows "30" and 1500 shows "1".
-            if (currentSettings.ConnectTimeout == -1)
+            // Timeout.Infinite means no timeout. Stored values are milliseconds and shown as whole
+            // seconds, so 30000 shows "30" and 1500 shows "1".
+            if (currentSettings.ConnectTimeout == Timeout.Infinite)
             {
                 textBoxConnectTimeout.Text = "";
                 textBoxConnectTimeout.Enabled = false;
@@ -123,7 +124,7 @@ namespace IReaper.Configurations
                 textBoxConnectTimeout.Enabled = true;
                 textBoxConnectTimeout.Text = (currentSettings.ConnectTimeout / 1000).ToString();
             }
-            if (currentSettings.ReadTimeout == -1)
+            if (currentSettings.ReadTimeout == Timeout.Infinite)
             {
                 textBoxReadTimeout.Text = "";
                 textBoxReadTimeout.Enabled = false;
@@ -208,14 +209,14 @@ namespace IReaper.Configurations
         /// </summary>
         private void infiniteChanged(object sender, EventArgs e)
         {
-            // Setting Checked in LoadConnections raises this too, which only writes -1 again.
-            // Unchecking keeps the old value until ValidateTimeout parses the text box.
+            // Setting Checked in LoadConnections raises this too, which only writes Timeout.Infinite
+            // again. Unchecking keeps the old value until ValidateTimeout parses the text box.
             if (sender == checkBoxConnectInfinite)
             {
                 textBoxConnectTimeout.Enabled = !checkBoxConnectInfinite.Checked;
                 if (checkBoxConnectInfinite.Checked)
                 {
-                    currentSettings.ConnectTimeout = -1;
+                    currentSettings.ConnectTimeout = Timeout.Infinite;
                 }
             }
             else if (sender == checkBoxReadInfinite)
@@ -223,7 +224,7 @@ namespace IReaper.Configurations
                 textBoxReadTimeout.Enabled = !checkBoxReadInfinite.Checked;
                 if (checkBoxReadInfinite.Checked)
                 {
-                    currentSettings.ReadTimeout = -1;
+                    currentSettings.ReadTimeout = Timeout.Infinite;
                 }
             }
         }
@@ -287,7 +288,7 @@ namespace IReaper.Configurations
         private void ValidateTimeout(object sender, System.ComponentModel.CancelEventArgs e)
         {
             if (checkBoxConnectInfinite.Checked)
-                currentSettings.ConnectTimeout = -1;
+                currentSettings.ConnectTimeout = Timeout.Infinite;
             else
             {
                 try
@@ -306,7 +307,7 @@ namespace IReaper.Configurations
                 }
             }
             if (checkBoxReadInfinite.Checked)
-                currentSettings.ReadTimeout = -1;
+                currentSettings.ReadTimeout = Timeout.Infinite;
             else
             {
                 try

@@ -148,7 +148,7 @@ namespace IReaper.Initializer
                             // that ends early throws instead of leaving a truncated file.
                             while (fsStream.Position < length)
                             {
-                                readBytes = st.Read(buff, 0, 1024);
+                                readBytes = st.Read(buff, 0, buff.Length);
                                 if (readBytes <= 0)
                                     throw new EndOfStreamException();
                                 fsStream.Write(buff, 0, readBytes);

@@ -9,7 +9,7 @@ namespace IReaper.Initializer
     {
         protected override void JobContent()
         {
-            string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "iReaper");
+            string path = AppDataFolder;
             if (!Directory.Exists(path))
             {
                 try

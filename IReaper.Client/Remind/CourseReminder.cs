@@ -28,7 +28,7 @@ namespace IReaper.Remind
             //订阅时间改变的事件，当系统中的时间发生改变的时候系统的响应程序
             SystemEvents.TimeChanged += new EventHandler(SystemEvents_TimeChanged);
             monitorTimer = new System.Timers.Timer();
-            monitorTimer.Interval =  24 * 3600 * 1000; //1 day
+            monitorTimer.Interval = OneDaySpan.TotalMilliseconds;
             monitorTimer.AutoReset = true;
             monitorTimer.Elapsed += new ElapsedEventHandler(OnMonitorTimeElasped);
             monitorTimer.Start();
