@@ -312,7 +312,7 @@ namespace IReaper.FileData
                             storageRecycleQueue.Enqueue(storage.Index);
                         }
                     }
-                    else if (!keyList.Contains(storage.GetHashCode())) //如果不存在上记录，则添加
+                    else //如果不存在上记录，则添加
                     {
                         allstorage.Add(storage);
                         keyList.Add(storage.GetHashCode());
