@@ -14,6 +14,8 @@ namespace IReaper.FileData
         static FileStream recordFile = null;
         static readonly List<CourseFileDataStorage> allstorage;
         static readonly List<int> keyList;
+        // Keys of the records LoadAllData read that no course file holds yet.
+        static readonly List<int> undispatchedKeys;
         static unsafe CourseFileDataStorage* updateBuf;
         static RunningCourseFileDataCollection uncompleted = null;
         static Queue<Int64> storageRecycleQueue;
@@ -28,6 +30,7 @@ namespace IReaper.FileData
         {
             allstorage = new List<CourseFileDataStorage>();
             keyList = new List<int>();
+            undispatchedKeys = new List<int>();
 
             updateBuf = (CourseFileDataStorage*)Marshal.AllocHGlobal(sizeof(CourseFileDataStorage));
 
@@ -335,6 +338,8 @@ namespace IReaper.FileData
                 LoadStorageChecker(&item);
                 allstorage[i] = item;
             }
+            undispatchedKeys.Clear();
+            undispatchedKeys.AddRange(keyList);
         }
 
         /// <summary>
@@ -449,7 +454,8 @@ namespace IReaper.FileData
                                 file = course.WMV;
                                 break;
                         }
-                        if (file == null)
+                        // Each loaded record goes to its file once; from then on the file's own copy is the current one.
+                        if (file == null || !undispatchedKeys.Remove(storage.GetHashCode()))
                             continue;
 
                         if (storage.LifetimeStatue == LifetimePosition.DownloadProcessed)

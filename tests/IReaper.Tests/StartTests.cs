@@ -52,6 +52,23 @@ namespace IReaper.Tests
                 + "<a attCatID=\"speaker\" attValue=\"Ada Lovelace\" /><a attCatID=\"date\" attValue=\"2009-02-10T10:00:00\" />"
                 + "<a attCatID=\"slides\" attValue=\"1\" /></R></Courses>"));
             File.SetLastWriteTimeUtc(catalogue, DateTime.UtcNow.AddMinutes(1));
+            Settings.Default.RootPath = TestEnvironment.NewFolder("sync");
+            CourseFileDataManager.OpenRecordFile();
+            CourseFileDataManager.LoadAllData();
+            TestEnvironment.ResetFiles();
+            // Downloads stopped before the start, one of a course the sync brings, and one finished since.
+            CourseFileData stopped = TestEnvironment.Course("1009").Code, finished = TestEnvironment.Course("1008").Video;
+            CourseFileDataManager.ApplyNewStorage(ref stopped.Storage);
+            stopped.RunState = RunningStatue.Stopped;
+            CourseFileDataStorage arriving = new CourseFileDataStorage { Index = -1, ID = "1013", Type = FileType.PPT, RunState = RunningStatue.Stopped };
+            CourseFileDataManager.ApplyNewStorage(ref arriving);
+            CourseFileDataManager.LoadAllData();
+            CourseFileDataManager.DispathStorage();
+            finished.FileName = "1008.wmv";
+            Directory.CreateDirectory(finished.RootPath);
+            File.WriteAllText(finished.FilePath, "video");
+            CourseFileDataManager.ApplyNewStorage(ref finished.Storage);
+            finished.LifetimeStatue = LifetimePosition.DownloadProcessed;
             CommandManager.GetCommand(CommandFamily.Command_RefreshTreeNode).Execute(null, null);
             CourseProcessEventHandler parsed = null;
             using (CourseOutlinePanel outline = new CourseOutlinePanel())
@@ -79,6 +96,12 @@ namespace IReaper.Tests
                 Assert.Contains("（更新）", TestEnvironment.Course("1009").Description);
                 Assert.Null(boundWhileParsing);
                 Assert.Contains(TestEnvironment.Course("1013"), (CourseCollection)grid.DataSource);
+                CourseFileDataCollection downloads = (CourseFileDataCollection)Core.CoreData[CoreDataType.DownloadFiles];
+                Assert.Single(downloads, f => f == stopped);
+                Assert.Contains(TestEnvironment.Course("1013").PPT, downloads);
+                Assert.Equal(LifetimePosition.DownloadProcessed, finished.LifetimeStatue);
+                CourseFileDataManager.LoadAllData();
+                Assert.Contains(CourseFileDataManager.AllStorage, s => s.ID == "1008" && s.LifetimeStatue == LifetimePosition.DownloadProcessed);
             }
             finally
             {
