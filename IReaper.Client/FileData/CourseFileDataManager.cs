@@ -454,7 +454,8 @@ namespace IReaper.FileData
                                 file = course.WMV;
                                 break;
                         }
-                        // Each loaded record goes to its file once; from then on the file's own copy is the current one.
+                        // Each loaded record goes to its file once; from then on the file's own
+                        // copy is the current one.
                         if (file == null || !undispatchedKeys.Remove(storage.GetHashCode()))
                             continue;
 
